@@ -32,6 +32,7 @@ public class EyeCon_Controll : MonoBehaviour
 
 
         selectSE = GameObject.Find("Select_SE").GetComponent<AudioSource>();
+        exe_Awake = FindObjectOfType<exe_awake>();
 
         onColor = new Color(1, 1, 1);
         offColor = new Color(0.3f, 0.3f, 0.3f);
@@ -88,8 +89,7 @@ public class EyeCon_Controll : MonoBehaviour
         //クリック音を再生
         selectSE.Play();
 
-        // exe_Awake is never assigned in this class, so it has to be set elsewhere before Clicked
-        // runs.
+        // exe_Awake is the persistent helper object that Start finds.
         exe_Awake.ClickedGazeBtn();
     }
 }

@@ -39,7 +39,7 @@ public class GetPlayerBGM : MonoBehaviour
     void Start()
     {
         // Relative path, resolved against the working directory.
-        bgmPath = ".\\YOUR_RESOURCES\\BGM\\";
+        bgmPath = "./YOUR_RESOURCES/BGM/";
 
         if (!OnlyAwakeLoadBGM)
         {
@@ -88,7 +88,7 @@ public class GetPlayerBGM : MonoBehaviour
 
 
 
-        System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(@".\YOUR_RESOURCES\BGM\");//ディレクトリのパス指定
+        System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(@"./YOUR_RESOURCES/BGM/");//ディレクトリのパス指定
 
         List<System.IO.FileInfo> mp3FileInfo = new List<System.IO.FileInfo>();
         mp3FileInfo.AddRange(di.GetFiles("*.mp3"));

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class LicenceAcseptManager : MonoBehaviour
 {
     //読み込みパス
-    private static string LicencePath = Application.streamingAssetsPath + "\\" + @"LicenceAccept.txt";
+    private static string LicencePath = Application.streamingAssetsPath + "/" + @"LicenceAccept.txt";
 
     //ライセンス取得名
     private const string LicenceAcceptName = "LicenceAccept";

@@ -42,7 +42,7 @@ public class Selected_BGM : MonoBehaviour
     [SerializeField] Image audio_image;
     [SerializeField] Sprite[] audio_sprite;
 
-    const string BGM_PATH = "\\..\\YOUR_RESOURCES\\BGM\\";
+    const string BGM_PATH = "/../YOUR_RESOURCES/BGM/";
     void Awake()
     {
         bgmDropdownObj_List = new List<GameObject>();
@@ -52,9 +52,9 @@ public class Selected_BGM : MonoBehaviour
             // Creates the folder relative to the working directory, while reading uses
             // Application.dataPath plus BGM_PATH. These are the same folder only when the two
             // paths line up.
-            if (!System.IO.Directory.Exists(".\\YOUR_RESOURCES\\BGM"))
+            if (!System.IO.Directory.Exists("./YOUR_RESOURCES/BGM"))
             {
-                System.IO.Directory.CreateDirectory(".\\YOUR_RESOURCES\\BGM");
+                System.IO.Directory.CreateDirectory("./YOUR_RESOURCES/BGM");
             }
 
             bgmname_list = new List<string>();

@@ -169,7 +169,7 @@ public class exe_awake : MonoBehaviour
         if (cmdprocess == null)
         {
             cmdprocess = new Process();
-            cmdprocess.StartInfo.FileName = Application.dataPath + "/../EyeMoTMouse\\EyeMoTMouse.exe";
+            cmdprocess.StartInfo.FileName = Application.dataPath + "/../EyeMoTMouse/EyeMoTMouse.exe";
             cmdprocess.StartInfo.Arguments = "30";
             cmdprocess.Exited += new EventHandler(cmdprocess_Exited);
             cmdprocess.EnableRaisingEvents = true;

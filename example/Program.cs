@@ -1,0 +1,28 @@
+// The start: runs the game in the current directory (the game folder, holding Assets/). Frames run
+// in real time while nothing is typed; each typed line is a command (see GameHost.Execute).
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+    public static int Main()
+    {
+        var lines = new BlockingCollection<string>();
+        new Thread(() =>
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null) lines.Add(line);
+            lines.Add("quit");
+        }) { IsBackground = true }.Start();
+
+        GameHost.Start(Console.WriteLine);
+        while (!Engine.QuitRequested)
+        {
+            if (lines.TryTake(out var command, (int)(Time.FrameStep * 1000))) GameHost.Execute(command);
+            else GameHost.Frames(1);
+        }
+        return 0;
+    }
+}
