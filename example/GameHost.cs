@@ -188,14 +188,22 @@ public static class GameHost
         else if (s is TMP_InputField t) t.isFocused = on;
     }
 
-    /// <summary>Delivers OnCollisionEnter to both objects, as the physics engine would on contact.</summary>
+    /// <summary>Delivers OnCollisionEnter (OnTriggerEnter with a trigger) to both objects, as the physics engine would on contact.</summary>
     public static void Collide(GameObject a, GameObject b)
     {
         var ca = a.GetComponent<Collider>();
         var cb = b.GetComponent<Collider>();
         var point = (a.transform.position + b.transform.position) / 2f;
-        Engine.SendMessage(a, "OnCollisionEnter", new Collision(cb, point));
-        Engine.SendMessage(b, "OnCollisionEnter", new Collision(ca, point));
+        if ((ca != null && ca.isTrigger) || (cb != null && cb.isTrigger))
+        {
+            Engine.SendMessage(a, "OnTriggerEnter", cb);
+            Engine.SendMessage(b, "OnTriggerEnter", ca);
+        }
+        else
+        {
+            Engine.SendMessage(a, "OnCollisionEnter", new Collision(cb, point));
+            Engine.SendMessage(b, "OnCollisionEnter", new Collision(ca, point));
+        }
         Frames(1);
     }
 

@@ -17,7 +17,18 @@ public static class Program
             lines.Add("quit");
         }) { IsBackground = true }.Start();
 
-        GameHost.Start(Console.WriteLine);
+        // Repeated log lines are printed once, with their count.
+        string last = null;
+        int repeats = 0;
+        void Print(string line)
+        {
+            if (line == last) { repeats++; return; }
+            if (repeats > 0) Console.WriteLine("  (the line above " + repeats + " more times)");
+            Console.WriteLine(line);
+            last = line;
+            repeats = 0;
+        }
+        GameHost.Start(Print);
         while (!Engine.QuitRequested)
         {
             if (lines.TryTake(out var command, (int)(Time.FrameStep * 1000))) GameHost.Execute(command);

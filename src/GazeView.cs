@@ -436,7 +436,7 @@ public class GazeView : MonoBehaviour
 
                 Status_Background.SetActive(true);
 
-                string lang = Localize.langage == Localize.Language.English ?
+                string lang = Localize.langage == Langage.English ?
                             Localize.Key_English : Localize.Key_Japanese;
                 string userName_key = Localize._localizeData[Keyword_User][lang];
                 string date_key = Localize._localizeData[Keyword_Date][lang];
@@ -750,7 +750,7 @@ public class GazeView : MonoBehaviour
     {
         yield return new WaitForSeconds(1.0f);
 
-        string Path = ".\\YOUR_RECORD\\" + LoadSaveData.PlayerName_str;
+        string Path = "./YOUR_RECORD/" + LoadSaveData.PlayerName_str;
         if (!Directory.Exists(Path))
         {
             Directory.CreateDirectory(Path);
@@ -759,9 +759,9 @@ public class GazeView : MonoBehaviour
         ScreenCapture.CaptureScreenshot(gazeViewSceenShot_1Second);
     }
 
-    const string gazeViewSceenShot_1SecondPath = ".\\YOUR_RECORD\\";
+    const string gazeViewSceenShot_1SecondPath = "./YOUR_RECORD/";
     string gazeViewSceenShot_1Second;
-    const string conbineSSAndHMPath = ".\\YOUR_RECORD\\";
+    const string conbineSSAndHMPath = "./YOUR_RECORD/";
 
     /// <summary>
     /// Draws the heat map at its own size from the top-left over the screenshot and saves it as
@@ -782,7 +782,7 @@ public class GazeView : MonoBehaviour
         text.Dispose();
         // This path is relative to the working folder, while the loads above go through
         // Application.dataPath.
-        bmp1.Save(conbineSSAndHMPath + LoadSaveData.PlayerName_str + "\\" + playDate + "_SS_HM.png", System.Drawing.Imaging.ImageFormat.Png);
+        bmp1.Save(conbineSSAndHMPath + LoadSaveData.PlayerName_str + "/" + playDate + "_SS_HM.png", System.Drawing.Imaging.ImageFormat.Png);
         bmp1.Dispose();
         bmp2.Dispose();
     }

@@ -5,6 +5,11 @@ using UnityEngine.UI;
 public class Num_Of_Panels : MonoBehaviour {
 	
 	public static int NOP;
+
+	/// <summary>
+	/// NOP の値の名前。One が15枚、Two が9枚、Three が4枚、Four が3枚、Five が2枚、Six が1枚。
+	/// </summary>
+	public enum Num_Panels { One, Two, Three, Four, Five, Six }
 	public GameObject num_1, num_2, num_3, num_4, num_9, num_15;
 	public AudioClip SE;
 

@@ -180,7 +180,7 @@ public class Selected_BGM : MonoBehaviour
 
         }
         yield return null;
-        // Ends any preview and restarts the title music.
+        // Ends any preview and restarts the title music (while BGM is on).
         TestBGM_Stop();
     }
     IEnumerator TestBGM_Play(int i,int drp_value)
@@ -221,7 +221,11 @@ public class Selected_BGM : MonoBehaviour
             titlebgm_audiosource.Stop();
 
             titlebgm_audiosource.clip = titleboxClip;
-            titlebgm_audiosource.Play();
+            // The title music restarts only while BGM is on; TitleBGMPlayer starts it when BGM is turned on.
+            if (BGMBtn.BGMPlay)
+            {
+                titlebgm_audiosource.Play();
+            }
 
 
         }

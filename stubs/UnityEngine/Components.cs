@@ -186,11 +186,32 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer { }
     public class TrailRenderer : Renderer { public float time { get; set; } = 5f; }
 
+    /// <summary>
+    /// Holds its parameters. An animation's events are given by the scene: when a bool turns to
+    /// the given value, the event runs once the clip's time has passed.
+    /// </summary>
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        public void SetBool(string name, bool value) => bools[name] = value;
+        readonly List<(string name, bool value, float delay, Action action)> events = new List<(string, bool, float, Action)>();
+
+        public void SetBool(string name, bool value)
+        {
+            bool changed = GetBool(name) != value;
+            bools[name] = value;
+            if (!changed) return;
+            foreach (var e in events.Where(e => e.name == name && e.value == value).ToList())
+            {
+                float at = Time.time + e.delay;
+                void Run() { if (Time.time >= at - 1e-5f) e.action(); else Engine.nextFrame.Add(Run); }
+                Engine.nextFrame.Add(Run);
+            }
+        }
+
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
+
+        /// <summary>Scene data: an animation event for the state that the bool enters.</summary>
+        public void AddEvent(string name, bool value, float delay, Action action) => events.Add((name, value, delay, action));
     }
 
     public class Animation : Behaviour
@@ -221,7 +242,7 @@ namespace UnityEngine
         public bool isKinematic { get; set; }
 
         public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
-        public void AddForce(float x, float y, float z, ForceMode mode) => AddForce(new Vector3(x, y, z), mode);
+        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddForce(new Vector3(x, y, z), mode);
         public void AddForce(Vector3 force, ForceMode mode)
         {
             if (isKinematic) return;

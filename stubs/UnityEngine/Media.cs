@@ -98,7 +98,18 @@ namespace UnityEngine.Video
         bool preparing;
         Texture picture;
 
-        public string url { get; set; }
+        string urlValue;
+        public string url
+        {
+            get => urlValue;
+            set
+            {
+                if (urlValue == value) return;
+                urlValue = value;
+                isPrepared = false;
+                isPlaying = false;
+            }
+        }
         public RenderTexture targetTexture { get; set; }
         public bool isPlaying { get; private set; }
         public bool isPrepared { get; private set; }
@@ -108,9 +119,10 @@ namespace UnityEngine.Video
         public ulong frameCount => (ulong)(length * frameRate);
         public Texture texture => targetTexture ?? picture;
 
+        /// <summary>Prepares on the next frame; with no URL there is nothing to prepare.</summary>
         public void Prepare()
         {
-            if (isPrepared || preparing) return;
+            if (isPrepared || preparing || string.IsNullOrEmpty(url)) return;
             preparing = true;
             var path = url != null && url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? url.Substring(7) : url;
             Engine.nextFrame.Add(() =>
@@ -124,7 +136,11 @@ namespace UnityEngine.Video
             });
         }
 
-        public void Play() { Prepare(); isPlaying = true; }
+        public void Play()
+        {
+            Prepare();
+            isPlaying = !string.IsNullOrEmpty(url);
+        }
         public void Pause() => isPlaying = false;
         public void Stop() { isPlaying = false; time = 0; }
         public void SetDirectAudioMute(ushort trackIndex, bool mute) { }

@@ -166,6 +166,8 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
+        /// <summary>Calls the method by name on every script of the object.</summary>
+        public void SendMessage(string methodName) => Engine.SendMessage(go, methodName);
     }
 
     public class Behaviour : Component

@@ -175,3 +175,9 @@ namespace UnityEngine.SceneManagement
         }
     }
 }
+
+namespace UnityEngine.Rendering
+{
+    /// <summary>Only here so that the namespace a script imports exists.</summary>
+    public enum ShadowCastingMode { Off, On }
+}

@@ -149,19 +149,23 @@ public class StartTests
     public void J5_Language_follows_the_dropdown_and_is_kept() => Play.Run(() =>
     {
         G.StartAccepted();
+        const string general = TitleScene.Options + "/General_Panel/";
         Assert.Equal("Shooting Gallery", GameHost.Get<TMP_Text>("Canvas/Title_Text").text);
-        Assert.Equal("Language", GameHost.Get<UnityEngine.UI.Text>("Option_Canvas/Image/Content/BackGround/Language_Text").text);
-        var dropdown = GameHost.Get<TMP_Dropdown>("Option_Canvas/Image/Content/BackGround/Language_Dropdown");
+        Assert.Equal("Language", GameHost.Get<UnityEngine.UI.Text>(general + "Language_Text").text);
+        Assert.Equal("Image shooting", GameHost.Get<UnityEngine.UI.Text>("Canvas/Normal_Button/Text").text);
+        var dropdown = GameHost.Get<TMP_Dropdown>(general + "Language_Dropdown");
         Assert.Equal(new[] { "English", "日本語" }, dropdown.options.Select(o => o.text));
-        dropdown.value = 1;
+        GameHost.Key(KeyCode.O);
+        GameHost.Select(general + "Language_Dropdown", 1);
         Assert.Equal("しゃてき", GameHost.Get<TMP_Text>("Canvas/Title_Text").text);
-        Assert.Equal("言語", GameHost.Get<UnityEngine.UI.Text>("Option_Canvas/Image/Content/BackGround/Language_Text").text);
+        Assert.Equal("言語", GameHost.Get<UnityEngine.UI.Text>(general + "Language_Text").text);
+        Assert.Equal("画像しゃてき", GameHost.Get<UnityEngine.UI.Text>("Canvas/Normal_Button/Text").text);
 
         Play.Again(() =>
         {
             G.StartAccepted();
             Assert.Equal(Langage.Japanese, Localize.langage);
-            Assert.Equal(1, GameHost.Get<TMP_Dropdown>("Option_Canvas/Image/Content/BackGround/Language_Dropdown").value);
+            Assert.Equal(1, GameHost.Get<TMP_Dropdown>(TitleScene.Options + "/General_Panel/Language_Dropdown").value);
             Assert.Equal("しゃてき", GameHost.Get<TMP_Text>("Canvas/Title_Text").text);
         });
     });
