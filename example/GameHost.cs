@@ -17,6 +17,7 @@ public static class GameHost
     public static void Start(Action<string> print = null)
     {
         Engine.Reset();
+        dragHandlers.Clear();
         Engine.LogSink = print;
         InstallHelper();
         Engine.AddScene("TitleScene", TitleScene.Build);
@@ -137,11 +138,22 @@ public static class GameHost
         Frames(1);
     }
 
+    static readonly Dictionary<GameObject, (Action drag, Action release)> dragHandlers = new Dictionary<GameObject, (Action, Action)>();
+
+    /// <summary>Scene data: what a slider's drag and release events call (its EventTrigger).</summary>
+    public static void OnDrag(GameObject slider, Action drag, Action release = null) => dragHandlers[slider] = (drag, release);
+
+    /// <summary>Drags a slider to the value and lets it go.</summary>
     public static void Slide(string path, float value)
     {
         var go = Find(path);
         if (!Reachable(go)) return;
         go.GetComponent<Slider>().value = value;
+        if (dragHandlers.TryGetValue(go, out var h))
+        {
+            h.drag?.Invoke();
+            h.release?.Invoke();
+        }
         Frames(1);
     }
 

@@ -113,6 +113,8 @@ public static class SecondScene
         var heatmap = Canvas("HeatMap_Canvas", true, 4).gameObject;
         var hmImage = Image("Image", heatmap).gameObject;
         var lineImage = Image("LineImage", heatmap).gameObject;
+        hmImage.GetComponent<Image>().raycastTarget = false;
+        lineImage.GetComponent<Image>().raycastTarget = false;
         var status = Ui("Status_BackGround", heatmap);
         var statusParts = new Dictionary<string, GameObject>();
         foreach (var n in new[] { "UserName", "Date", "TotalDistance" })
@@ -290,7 +292,7 @@ public static class SecondScene
             .Set("iconObj", icons).Set("gazeIcon", gazeIcon).Set("smallGazeIcon", Art("Gaze_Icon_Small")).Set("parent_TargetObjects", targets);
 
         // Live gaze trace lines, as in the title
-        TitleScene.GazeLines(canvas, Canvas("GazeLine_Canvas", true, 3).gameObject, null, null);
+        TitleScene.GazeLines(null, Canvas("GazeLine_Canvas", true, 3).gameObject, null, null);
     }
 
     static GameObject Asset(GameObject go) => Engine.MakeAsset(go);

@@ -66,7 +66,7 @@ public static class TitleScene
 
         // Credits
         var creditCanvas = Canvas("CreditCanvas", true, 2).gameObject.Inactive();
-        var creditBack = Button("Back_Btn", canvas).gameObject.Inactive();
+        var creditBack = Button("Back_Btn", creditCanvas).gameObject.Inactive();
         var credit = Go("Credit", null, typeof(Credit_Btn)).GetComponent<Credit_Btn>();
         credit.Credit_Image = creditImage; credit.Back_Btn = creditBack; credit.CreditCamera = creditCamera;
         credit.MainCamera = mainCamera; credit.MainCanvas = canvas; credit.CreditCanvas = creditCanvas; credit.Select_SE = selectSE;
@@ -301,7 +301,7 @@ public static class TitleScene
         var dwellText = Label("DwellTime_Text", general);
         var dwellScript = dwell.gameObject.AddComponent<Dwell_Time_Slider>().Set("loadSaveData", loadSaveData).Set("dwellTime_txt", dwellText).Set("selectSE", selectSE);
         dwellScript.Dwell_time_Slider = dwell; dwellScript.Dwell_Time = dwellText.gameObject;
-        dwell.onValueChanged.AddListener(v => dwellScript.ValueChanged());
+        GameHost.OnDrag(dwell.gameObject, dwellScript.ValueChanged, dwellScript.ValueChangedMouseUp);
         Button("DwellTime_Down", general, dwellScript.Dwell_Time_Down);
         Button("DwellTime_Up", general, dwellScript.Dwell_TIme_Up);
         var seeKey = Ui("Dwell_time_key", general).Inactive();
@@ -332,7 +332,7 @@ public static class TitleScene
         var lockScript = lockOn.gameObject.AddComponent<LockOnSE_Btn>().Set("loadSaveData", loadSaveData);
         lockScript.SE = selectSE;
         lockOn.onClick.AddListener(lockScript.Btn_Clicked);
-        var bg = Go("Back_Ground_Color", general, typeof(AudioSource), typeof(Back_Ground_Color_Drop)).GetComponent<Back_Ground_Color_Drop>().Set("loadSaveData", loadSaveData);
+        var bg = Go("Back_Ground_Color", back, typeof(AudioSource), typeof(Back_Ground_Color_Drop)).GetComponent<Back_Ground_Color_Drop>().Set("loadSaveData", loadSaveData);
         bg.AudioSourece = bg.GetComponent<AudioSource>();
         bg.AudioSourece.clip = Clip("Background_SE");
         bg.Default_btn = Button("Default_btn", general, bg.Press_Default).gameObject;
@@ -367,14 +367,15 @@ public static class TitleScene
         var respawn = OnOff<RespawnBtn>("RespawnBtn", display, selectSE, out var respawnScript);
         respawnScript.Set("loadSaveData", loadSaveData);
         respawnScript.Count = Label("Respawn_Count", display);
-        respawnScript.Up = Button("Respawn_Up_Cover", display).gameObject;
-        respawnScript.Down = Button("Respawn_Down_Cover", display).gameObject;
+        respawnScript.Up = Image("Respawn_Up_Cover", display).gameObject;
+        respawnScript.Down = Image("Respawn_Down_Cover", display).gameObject;
         respawnScript.piyo = Image("Respawn_Piyo", display);
         respawn.onClick.AddListener(respawnScript.ClickedRespawnBtn);
         var respawnSlider = Slider("RespawnTime_Slider", display, 1f, 10f, 5.5f);
         var respawnTime = respawnSlider.gameObject.AddComponent<RespawnTimeSlider>().Set("respawnTime_slider", respawnSlider)
             .Set("respawnTime_txt", respawnScript.Count).Set("selectSE", selectSE).Set("loadSaveData", loadSaveData);
         respawnSlider.onValueChanged.AddListener(v => respawnTime.ValueChanged());
+        GameHost.OnDrag(respawnSlider.gameObject, null, respawnTime.ValueChangedMouseUp);
         var respawnUp = Button("RespawnTime_Up", display, respawnTime.Update_RespawnTime_Up);
         var respawnDown = Button("RespawnTime_Down", display, respawnTime.Update_RespawnTime_Down);
         Ui("RespawnModeEnabled", display, typeof(RespawnModeEnabled)).GetComponent<RespawnModeEnabled>()
@@ -386,11 +387,12 @@ public static class TitleScene
         var playbackText = Label("Playback_Time_Text", display);
         var playbackSlider = Slider("Playback_Slider", display, 3f, 180f, 30f);
         var playbackTime = playbackSlider.gameObject.AddComponent<Playback_Time_Slider>().Set("playbackTime_txt", playbackText).Set("selectSE", selectSE);
+        Button("Playback_Up", display, playbackTime.Playback_Time_Up);
+        Button("Playback_Down", display, playbackTime.Playback_Time_Down);
         playbackTime.Playback_time_Slider = playbackSlider; playbackTime.Playback_Time = playbackText.gameObject;
-        playbackSlider.onValueChanged.AddListener(v => playbackTime.ValueChanged());
+        GameHost.OnDrag(playbackSlider.gameObject, playbackTime.ValueChanged);
         playbackScript.Set("loadSaveData", loadSaveData).Set("Time_Count", playbackText)
-            .Set("Up", Button("Playback_Up", display, playbackTime.Playback_Time_Up).gameObject)
-            .Set("Down", Button("Playback_Down", display, playbackTime.Playback_Time_Down).gameObject)
+            .Set("Up", Image("Playback_Up_Cover", display).gameObject).Set("Down", Image("Playback_Down_Cover", display).gameObject)
             .Set("piyo", Image("Playback_Piyo", display));
         playback.onClick.AddListener(playbackScript.ClickedPlaybackBtn);
 
@@ -400,7 +402,7 @@ public static class TitleScene
         loadSaveData.Set("nseb", enableScript).Set("nsdb", dwellBtnScript);
 
         var assessment = Button("Assessment_Btn", display);
-        var assessmentScript = assessment.gameObject.AddComponent<AssessmentMode>().Set("OnBtnImage", Art("Assessment_On"))
+        var assessmentScript = Go("AssessmentMode", back).AddComponent<AssessmentMode>().Set("OnBtnImage", Art("Assessment_On"))
             .Set("OffBtnImage", Art("Assessment_Off")).Set("SelectSE", selectSE).Set("ON_OFF_Button", assessment.GetComponent<Image>())
             .Set("depend_text", Tmp("Assessment_Text", assessment.gameObject));
         assessment.onClick.AddListener(assessmentScript.CheckedAssessmentMode);
@@ -425,7 +427,7 @@ public static class TitleScene
         gazeBtn.AddComponent<ButtonSlider>().Set("thisSlider", Slider("Slider", gazeBtn, 0, 3, 0));
 
         // Gaze trace (GeneralSetting.xml) and the live gaze cursor
-        var traceLines = Canvas("GazeLine_Canvas", true, 5, option);
+        var traceLines = Canvas("GazeLine_Canvas", true, 5);
         var colorDropdown = TmpDropdown("GazeTrace_Color_Dropdown", gaze);
         colorDropdown.gameObject.AddComponent<GazeTrace_Color_DropDown>().Set("dropdown", colorDropdown).Set("spriteImage", Art("Color_Item"));
         var cover = Image("GazeTrace_Cover", gaze).gameObject;
@@ -436,15 +438,17 @@ public static class TitleScene
         var timeText = Label("GazeTrace_Time_Text", gaze);
         var timeScript = timeSlider.gameObject.AddComponent<GazeTrace_Time_Slider>().Set("gazeTraceTime_txt", timeText).Set("selectSE", selectSE);
         timeScript.gazeTrace_time_Slider = timeSlider; timeScript.gazeTracce_Time = timeText.gameObject;
+        timeSlider.onValueChanged.AddListener(v => timeScript.ValueChanged());
         Button("GazeTrace_Time_Down", gaze, timeScript.gazeTrace_Time_Down);
         Button("GazeTrace_Time_Up", gaze, timeScript.gazeTrace_Time_Up);
         var widthSlider = Slider("GazeTrace_Width_Slider", gaze, 1, 20, 5, true);
         var widthText = Label("GazeTrace_Width_Text", gaze);
         var widthScript = widthSlider.gameObject.AddComponent<GazeTrace_Width_Slider>().Set("gazeTraceWidth_txt", widthText).Set("selectSE", selectSE);
         widthScript.gazeTrace_width_Slider = widthSlider; widthScript.gazeTracce_Width = widthText.gameObject;
+        widthSlider.onValueChanged.AddListener(v => widthScript.ValueChanged());
         Button("GazeTrace_Width_Down", gaze, widthScript.gazeTrace_Width_Down);
         Button("GazeTrace_Width_Up", gaze, widthScript.gazeTrace_Width_Up);
-        GazeLines(gaze, traceLines.gameObject, Ui("GazeTrace_Toggle", gaze, typeof(Toggle)).GetComponent<Toggle>(), cover);
+        GazeLines(null, traceLines.gameObject, Ui("GazeTrace_Toggle", gaze, typeof(Toggle)).GetComponent<Toggle>(), cover);
 
         var viewSwitch = Slider("GazeView_Switch", gaze, 0, 1, 0, true);
         var iconButtons = new[] { Button("Icon_Small_Btn", gaze), Button("Icon_Large_Btn", gaze) };

@@ -129,9 +129,9 @@ public class Dwell_Time_Slider : MonoBehaviour
 
     private float Round()//丸め
     {
-        // Truncates down to a multiple of 0.1, e.g. 1.37 / 0.1 = 13.7 → 13 → 1.3; float error can
-        // make 1.3 read as 12.999 and drop to 1.2.
-        return (int)(Dwell_time_Slider.value / ROUND_NUM) * ROUND_NUM;
+        // Truncates down to a multiple of 0.1, e.g. 1.37 / 0.1 = 13.7 → 13 → 1.3; the small margin
+        // keeps float error (1.3 reading as 12.999) from dropping it to 1.2.
+        return (int)(Dwell_time_Slider.value / ROUND_NUM + 0.001f) * ROUND_NUM;
     }
 
 }

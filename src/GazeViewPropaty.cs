@@ -102,8 +102,6 @@ public class GazeViewPropaty : MonoBehaviour
             backGround.color = Color.red;
             enable_Text.text = "OFF";
         }
-        // Saves num under GazeViewImageNumber; the on/off state itself is saved by the Is_Enable
-        // setter.
-        SettingRepository.Save(SettingRepository.GeneralSetting.GazeViewImageNumber, num.ToString());
+        // The on/off state is saved by the Is_Enable setter; the icon number is the icon buttons' to save.
     }
 }

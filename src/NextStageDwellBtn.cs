@@ -44,10 +44,9 @@ public class NextStageDwellBtn : MonoBehaviour
             thisBtn.sprite = OffBtnImage;
         }
 
-        thisBtn.GetComponent<Button>().onClick.AddListener(() =>
-        {
-            ClickedBtn();
-        });
+        // Start runs again on a reset, so the listener is taken off before it is added.
+        thisBtn.GetComponent<Button>().onClick.RemoveListener(ClickedBtn);
+        thisBtn.GetComponent<Button>().onClick.AddListener(ClickedBtn);
     }
 
     public void ClickedBtn()

@@ -58,10 +58,9 @@ public class NextStageEnableBtn : MonoBehaviour
             NextStageIcon_Image_Batu.enabled = true;
         }
 
-        thisBtn.GetComponent<Button>().onClick.AddListener(() =>
-        {
-            ClickedBtn();
-        });
+        // Start runs again on a reset, so the listener is taken off before it is added.
+        thisBtn.GetComponent<Button>().onClick.RemoveListener(ClickedBtn);
+        thisBtn.GetComponent<Button>().onClick.AddListener(ClickedBtn);
     }
 
     public void ClickedBtn()

@@ -65,10 +65,11 @@ public class QuestionEditManager : MonoBehaviour
             exitFocus = false;
         }
 
+        // When the field loses the focus, the shortcut keys are released again.
         if (!exitFocus && !inputField.isFocused)
         {
-            TitleManager.IsFocused = true;
-            exitFocus = false;
+            TitleManager.IsFocused = false;
+            exitFocus = true;
         }
 
         // debugString caches the last seen label text. On a change, the shared refresh runs, the

@@ -61,10 +61,11 @@ public class QuestionEditManager_Pro : MonoBehaviour
             exitFocus = false;
         }
 
+        // When the field loses the focus, the shortcut keys are released again.
         if (!exitFocus && !inputField.isFocused)
         {
-            TitleManager.IsFocused = true;
-            exitFocus = false;
+            TitleManager.IsFocused = false;
+            exitFocus = true;
         }
 
     }

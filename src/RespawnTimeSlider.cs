@@ -156,7 +156,8 @@ public class RespawnTimeSlider : MonoBehaviour
 
     /* 値を小数点第一位で切り捨てた値を返す関数 */
     private float Round(){
-        // Truncates rather than rounds: slider 3.47 becomes (int)34.7 = 34, times 0.1 gives 3.4.
-        return (int)(this.respawnTime_slider.value / ROUND_NUM) * ROUND_NUM;
+        // Truncates rather than rounds: slider 3.47 becomes (int)34.7 = 34, times 0.1 gives 3.4. The
+        // small margin keeps float error (2.1 reading as 20.999) from dropping it to 2.0.
+        return (int)(this.respawnTime_slider.value / ROUND_NUM + 0.001f) * ROUND_NUM;
     }
 }
