@@ -196,6 +196,7 @@ public static class TitleScene
         var addressTxt = Label("Address_txt", pathTxt);
         var movieAddressTxt = Label("Movie_Address_txt", pathTxt).gameObject.Inactive();
         var movieBack = Ui("1PanelMovieBackGround", back).Inactive();
+        for (int s = 1; s <= 5; s++) Question(movieBack, s, "Panel1_Movie_Stage" + s);
         foreach (var (n, stages, perStage) in new[] { (1, 5, 1), (2, 5, 2), (3, 5, 3), (4, 5, 4), (9, 5, 9), (15, 1, 15) })
         {
             var page = Canvas(n + "PanelCanvas", false, 0, back.gameObject);
@@ -260,12 +261,17 @@ public static class TitleScene
                 string toggleHandler = n == 2 ? "ToggleChanged_" + sides[p - 1] + s : "ToggleChangedStage" + suffix;
                 t.onValueChanged.AddListener(v => load.SendMessage(toggleHandler));
             }
-            var field = Ui("Question" + s, stage, typeof(TMP_InputField)).GetComponent<TMP_InputField>();
-            var edit = field.gameObject.AddComponent<QuestionEditManager_Pro>();
-            string handler = "Panel" + n + "_Stage" + s;
-            field.onEndEdit.AddListener(text => edit.SendMessage(handler));
+            Question(stage, s, "Panel" + n + "_Stage" + s);
         }
         return load;
+    }
+
+    /// <summary>A stage's question field; the end of an edit calls its handler.</summary>
+    static void Question(GameObject parent, int stage, string handler)
+    {
+        var field = Ui("Question" + stage, parent, typeof(TMP_InputField)).GetComponent<TMP_InputField>();
+        var edit = field.gameObject.AddComponent<QuestionEditManager_Pro>();
+        field.onEndEdit.AddListener(text => edit.SendMessage(handler));
     }
 
     static void Wire(Dropdown d, MonoBehaviour load, string handler) => d.onValueChanged.AddListener(v => load.SendMessage(handler));

@@ -658,8 +658,7 @@ public class LoadImage_15panel : MonoBehaviour
     }
 
     /// <summary>
-    /// Panels 1, 5 and 11 report only through the toggle handler while their mark is on. The other
-    /// panels always report the pick, and then also refresh the mark.
+    /// Every panel reports the pick, and then also refreshes the mark while it is on.
     /// </summary>
     public void ValueChangedStage1_1()
     {
@@ -670,13 +669,10 @@ public class LoadImage_15panel : MonoBehaviour
         {
             return;
         }
+        makeSCV.GetChangesValue("15Panel", stageIndex, 0, dropDownChildren[0].options[dropDownChildren[0].value].text);
         if (toggleChildren[0].isOn)
         {
             ToggleChangedStage1_1();
-        }
-        else
-        {
-            makeSCV.GetChangesValue("15Panel", stageIndex, 0, dropDownChildren[0].options[dropDownChildren[0].value].text);
         }
     }
     public void ValueChangedStage1_2()
@@ -727,13 +723,10 @@ public class LoadImage_15panel : MonoBehaviour
         {
             return;
         }
+        makeSCV.GetChangesValue("15Panel", stageIndex, 4, dropDownChildren[4].options[dropDownChildren[4].value].text);
         if (toggleChildren[4].isOn)
         {
             ToggleChangedStage1_5();
-        }
-        else
-        {
-            makeSCV.GetChangesValue("15Panel", stageIndex, 4, dropDownChildren[4].options[dropDownChildren[4].value].text);
         }
     }
     public void ValueChangedStage1_6()
@@ -810,13 +803,10 @@ public class LoadImage_15panel : MonoBehaviour
         {
             return;
         }
+        makeSCV.GetChangesValue("15Panel", stageIndex, 10, dropDownChildren[10].options[dropDownChildren[10].value].text);
         if (toggleChildren[10].isOn)
         {
             ToggleChangedStage1_11();
-        }
-        else
-        {
-            makeSCV.GetChangesValue("15Panel", stageIndex, 10, dropDownChildren[10].options[dropDownChildren[10].value].text);
         }
     }
     public void ValueChangedStage1_12()

@@ -422,14 +422,11 @@ public class LoadImage_3panel : MonoBehaviour
         Debug.Log("3Panel in!");
         if (loading)
         {
+            //CSVデータに保存
+            makeSCV.GetChangesValue("3Panel", 0, 0, dropDownChildren[0].options[dropDownChildren[0].value].text);
             if (toggleChildren[0].isOn == true)
             {
                 ToggleChangedStage1_Left();
-            }
-            else
-            {
-                //CSVデータに保存
-                makeSCV.GetChangesValue("3Panel", 0, 0, dropDownChildren[0].options[dropDownChildren[0].value].text);
             }
         }
 

@@ -454,8 +454,8 @@ public class LoadImage_4panel : MonoBehaviour
     }
 
     /// <summary>
-    /// Panel 1 handler. When its toggle is on, only the correct-answer column is sent. Otherwise
-    /// column 0 is sent with the selected text.
+    /// Panel 1 handler. Column 0 is sent with the selected text, then the correct-answer column
+    /// when the toggle is on.
     /// </summary>
     public void ValueChangedStage1_1()
     {
@@ -463,15 +463,11 @@ public class LoadImage_4panel : MonoBehaviour
         Debug.Log("きた");
         if (loading)
         {
+            makeSCV.GetChangesValue("4Panel",stage, 0, dropDownChildren[0].options[dropDownChildren[0].value].text);
             if (toggleChildren[0].isOn == true)
             {
                 ToggleChangedStage1_1();
                 Debug.Log("トグルがオン");
-            }
-            else
-            {
-
-                makeSCV.GetChangesValue("4Panel",stage, 0, dropDownChildren[0].options[dropDownChildren[0].value].text);
             }
         }
     }
@@ -583,14 +579,10 @@ public class LoadImage_4panel : MonoBehaviour
         int stage = 1;
         if (loading)
         {
+            makeSCV.GetChangesValue("4Panel", stage, 0, dropDownChildren[0 + stage * 4].options[dropDownChildren[0 + stage * 4].value].text);
             if (toggleChildren[0 + stage * 4].isOn == true)
             {
                 ToggleChangedStage2_1();
-            }
-            else
-            {
-
-                makeSCV.GetChangesValue("4Panel", stage, 0, dropDownChildren[0 + stage * 4].options[dropDownChildren[0 + stage * 4].value].text);
             }
         }
     }
@@ -689,14 +681,10 @@ public class LoadImage_4panel : MonoBehaviour
         int stage = 2;
         if (loading)
         {
+            makeSCV.GetChangesValue("4Panel", stage, 0, dropDownChildren[0 + stage * 4].options[dropDownChildren[0 + stage * 4].value].text);
             if (toggleChildren[0 + stage * 4].isOn == true)
             {
                 ToggleChangedStage3_1();
-            }
-            else
-            {
-
-                makeSCV.GetChangesValue("4Panel", stage, 0, dropDownChildren[0 + stage * 4].options[dropDownChildren[0 + stage * 4].value].text);
             }
         }
     }
@@ -796,14 +784,10 @@ public class LoadImage_4panel : MonoBehaviour
         int stage = 3;
         if (loading)
         {
+            makeSCV.GetChangesValue("4Panel", stage, 0, dropDownChildren[0 + stage * 4].options[dropDownChildren[0 + stage * 4].value].text);
             if (toggleChildren[0 + stage * 4].isOn == true)
             {
                 ToggleChangedStage4_1();
-            }
-            else
-            {
-
-                makeSCV.GetChangesValue("4Panel", stage, 0, dropDownChildren[0 + stage * 4].options[dropDownChildren[0 + stage * 4].value].text);
             }
         }
     }
@@ -902,14 +886,10 @@ public class LoadImage_4panel : MonoBehaviour
         int stage = 4;
         if (loading)
         {
+            makeSCV.GetChangesValue("4Panel", stage, 0, dropDownChildren[0 + stage * 4].options[dropDownChildren[0 + stage * 4].value].text);
             if (toggleChildren[0 + stage * 4].isOn == true)
             {
                 ToggleChangedStage5_1();
-            }
-            else
-            {
-
-                makeSCV.GetChangesValue("4Panel", stage, 0, dropDownChildren[0 + stage * 4].options[dropDownChildren[0 + stage * 4].value].text);
             }
         }
     }

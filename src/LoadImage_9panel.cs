@@ -1335,11 +1335,9 @@ public class LoadImage_9panel : MonoBehaviour
     public void ValueChangedStage4_5()
     {
         int stageNum = 3;
-        // This handler records the change before the loading check, so it is also recorded during
-        // a restore.
-        makeSCV.GetChangesValue("9Panel", stageNum, 4, dropDownChildren[4 + stageNum * 9].options[dropDownChildren[4 + stageNum * 9].value].text);
         if (loading)
         {
+            makeSCV.GetChangesValue("9Panel", stageNum, 4, dropDownChildren[4 + stageNum * 9].options[dropDownChildren[4 + stageNum * 9].value].text);
             if (toggleChildren[4 + stageNum * 9].isOn)
             {
                 ToggleChangedStage4_5();

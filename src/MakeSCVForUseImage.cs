@@ -262,7 +262,7 @@ public class MakeSCVForUseImage : MonoBehaviour
     /// <summary>
     /// stageNum is a zero-based index into the question list, while the file stores it as stage i +
     /// 1. The question list is changed first so that MakeCSV writes the new text. An unknown mode
-    /// changes nothing, but MakeCSV still runs with PanelNumber.No.
+    /// changes nothing: MakeCSV returns at once for PanelNumber.No.
     /// </summary>
     public void QuestionChange(string mode, int stageNum, string Qtext)
     {
@@ -369,6 +369,7 @@ public class MakeSCVForUseImage : MonoBehaviour
     private void MakeCSV(PanelNumber mode)
     {
         Debug.Log("モード: " + mode.ToString());
+        if (mode == PanelNumber.No) return;
 
         string hedder = Question.Get_Hedder(mode);
         int maxStageCount = Question.Get_MaxStage(mode);
@@ -613,6 +614,7 @@ public class MakeSCVForUseImage : MonoBehaviour
 
                 Question[] question2s = Get_Questions(str2, PanelNumber.Panel02);
                 Set_2PanelData(question2s);
+                loadImage_2panel.CSVDataMatching(infData_TwoPanel);
                 break;
             case PanelNumber.Panel03:
                 string setPath_3 = path + "/Settings/" + UseImageSelectManager.PlayerName + "/" + UseImageSelectManager.PlayerName + "_03Panels.inf";

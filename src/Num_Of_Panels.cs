@@ -178,12 +178,12 @@ public class Num_Of_Panels : MonoBehaviour {
 		// An AudioSource must sit on this same GameObject. PlayOneShot lets quick repeated clicks
 		// overlap instead of cutting each other off.
 		GetComponent<AudioSource> ().PlayOneShot (SE);
-		// The mode name is built as the panel count followed by "Panels". SelectImageBtn and
-		// MakeSCVForUseImage receive the same string, so both must agree on this spelling.
+		// SelectImageBtn takes the panel count followed by "Panels"; MakeSCVForUseImage takes
+		// its own mode name, the count followed by "Panel".
 		selectImage.Clicked ("1Panels");
 		// One MakeSCVForUseImage must exist in the loaded scene. The search runs on every click
 		// rather than being cached.
-		FindObjectOfType<MakeSCVForUseImage> ().Set_ModeName_str = "1Panels";
+		FindObjectOfType<MakeSCVForUseImage> ().Set_ModeName_str = "1Panel";
 	}
 
 	public void Press_Num2(){
@@ -204,7 +204,7 @@ public class Num_Of_Panels : MonoBehaviour {
 		num_15.GetComponent<Image> ().color = On_Color;		
 		GetComponent<AudioSource> ().PlayOneShot (SE);
 		selectImage.Clicked ("2Panels");
-		FindObjectOfType<MakeSCVForUseImage> ().Set_ModeName_str = "2Panels";
+		FindObjectOfType<MakeSCVForUseImage> ().Set_ModeName_str = "2Panel";
 	}
 
 	public void Press_Num3(){
@@ -226,7 +226,7 @@ public class Num_Of_Panels : MonoBehaviour {
 		num_15.GetComponent<Image> ().color = On_Color;
 		GetComponent<AudioSource> ().PlayOneShot (SE);
 		selectImage.Clicked ("3Panels");
-		FindObjectOfType<MakeSCVForUseImage> ().Set_ModeName_str = "3Panels";
+		FindObjectOfType<MakeSCVForUseImage> ().Set_ModeName_str = "3Panel";
 	}
 
 	public void Press_Num4(){
@@ -247,7 +247,7 @@ public class Num_Of_Panels : MonoBehaviour {
 		num_15.GetComponent<Image> ().color = On_Color;
 		GetComponent<AudioSource> ().PlayOneShot (SE);
 		selectImage.Clicked ("4Panels");
-		FindObjectOfType<MakeSCVForUseImage> ().Set_ModeName_str = "4Panels";
+		FindObjectOfType<MakeSCVForUseImage> ().Set_ModeName_str = "4Panel";
 	}
 
 	public void Press_Num9(){
@@ -268,7 +268,7 @@ public class Num_Of_Panels : MonoBehaviour {
 		num_15.GetComponent<Image> ().color = On_Color;
 		GetComponent<AudioSource> ().PlayOneShot (SE);
 		selectImage.Clicked ("9Panels");
-		FindObjectOfType<MakeSCVForUseImage> ().Set_ModeName_str = "9Panels";
+		FindObjectOfType<MakeSCVForUseImage> ().Set_ModeName_str = "9Panel";
 	}
 
 	public void Press_Num15(){
@@ -290,7 +290,7 @@ public class Num_Of_Panels : MonoBehaviour {
 		num_15.GetComponent<Image> ().color = default_Color;
 		GetComponent<AudioSource> ().PlayOneShot (SE);
 		selectImage.Clicked ("15Panels");
-		FindObjectOfType<MakeSCVForUseImage> ().Set_ModeName_str = "15Panels";
+		FindObjectOfType<MakeSCVForUseImage> ().Set_ModeName_str = "15Panel";
 	}
 
 	/// <summary>
