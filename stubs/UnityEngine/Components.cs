@@ -290,12 +290,14 @@ namespace UnityEngine
         static IEnumerable<Collider> All() => Engine.Live().Where(g => g.activeInHierarchy)
             .SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled);
 
-        /// <summary>Colliders whose centre lies in the box.</summary>
+        /// <summary>Colliders whose box touches the given box.</summary>
         public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents)
             => All().Where(c =>
             {
                 var d = c.transform.position - center;
-                return Math.Abs(d.x) <= halfExtents.x && Math.Abs(d.y) <= halfExtents.y && Math.Abs(d.z) <= halfExtents.z;
+                var half = Vector3.Scale(c.size, c.transform.lossyScale) / 2f;
+                return Math.Abs(d.x) <= halfExtents.x + Math.Abs(half.x) && Math.Abs(d.y) <= halfExtents.y + Math.Abs(half.y)
+                    && Math.Abs(d.z) <= halfExtents.z + Math.Abs(half.z);
             }).ToArray();
 
         /// <summary>The nearest collider box that the ray passes through, tested in small steps.</summary>

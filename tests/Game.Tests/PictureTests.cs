@@ -1,6 +1,4 @@
 // Your pictures and questions: the picture pages of the title scene and their .inf files.
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using TMPro;
@@ -13,13 +11,6 @@ public class PictureTests
 {
     const string Page4 = TitleScene.Pages + "/4PanelCanvas/";
     const string Page2 = TitleScene.Pages + "/2PanelCanvas/";
-
-    static void WritePicture(string path, int width, int height, ImageFormat format)
-    {
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        using var bitmap = new Bitmap(width, height);
-        bitmap.Save(path, format);
-    }
 
     static string[] Record(string player, string layout, int stage)
         => File.ReadAllText($"YOUR_RESOURCES/Settings/{player}/{player}_{layout}.inf").Split('@')[stage].Trim().Split(',');
@@ -35,12 +26,12 @@ public class PictureTests
     [Fact]
     public void J19_Pictures_are_listed_picked_marked_saved_and_loaded() => Play.Run(() =>
     {
-        WritePicture("YOUR_RESOURCES/4Panels/apple.png", 40, 30, ImageFormat.Png);
-        WritePicture("YOUR_RESOURCES/4Panels/bird.jpg", 64, 48, ImageFormat.Jpeg);
-        WritePicture("YOUR_RESOURCES/4Panels/clip.png", 16, 16, ImageFormat.Png);
+        G.Picture("YOUR_RESOURCES/4Panels/apple.png", 40, 30);
+        G.Picture("YOUR_RESOURCES/4Panels/bird.jpg", 64, 48);
+        G.Picture("YOUR_RESOURCES/4Panels/clip.png", 16, 16);
         File.WriteAllBytes("YOUR_RESOURCES/4Panels/clip.mp4", new byte[16]);
-        WritePicture("YOUR_RESOURCES/2Panels/cat.png", 20, 20, ImageFormat.Png);
-        WritePicture("YOUR_RESOURCES/2Panels/dog.png", 20, 20, ImageFormat.Png);
+        G.Picture("YOUR_RESOURCES/2Panels/cat.png", 20, 20);
+        G.Picture("YOUR_RESOURCES/2Panels/dog.png", 20, 20);
         G.StartAccepted();
         GameHost.Frames(5);
         foreach (var n in new[] { 1, 2, 3, 4, 9, 15 }) Assert.True(Directory.Exists($"YOUR_RESOURCES/{n}Panels"));
@@ -161,7 +152,7 @@ public class PictureTests
     [Fact]
     public void Picture_files_take_what_is_there_and_unknown_layouts_change_nothing() => Play.Run(() =>
     {
-        WritePicture("YOUR_RESOURCES/9Panels/star.png", 10, 10, ImageFormat.Png);
+        G.Picture("YOUR_RESOURCES/9Panels/star.png", 10, 10);
         Directory.CreateDirectory("YOUR_RESOURCES/Settings/Guest");
         var header = "Stage,Question.,Fig.1,Fig.2,Fig.3,Fig.4,Fig.5,Fig.6,Fig.7,Fig.8,Fig.9,Answer.1, Answer.2, Answer.3, Answer.4, Answer.5,Answer.6, Answer.7, Answer.8, Answer.9 @\n";
         var rows = Enumerable.Range(1, 5).Select(i => $"{i},Q{i},gone.png,star.png,star.png,star.png,star.png,star.png,star.png,star.png,star.png,,,,,,,,,");
