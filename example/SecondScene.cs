@@ -231,13 +231,13 @@ public static class SecondScene
             .Set("sample_Image", Ui("Sample_Image", webCam, typeof(RawImage)).GetComponent<RawImage>());
         Go("Search_Panel", null, typeof(Search_Panel)).At(249.12f, -4.6f, 0);
 
-        // Bonus stage
+        // Bonus stage: 104 targets, the full score shateki_manege checks for
         var bonus = Go("Bonus_Stage").At(125.25f, 0, 0);
-        for (int i = 0; i < 8; i++)
-            Go("Bonus_Target (" + i + ")", bonus, typeof(Rigidbody), typeof(Collider)).Tagged("bonus_target").At(i - 4, 2, 5);
+        for (int i = 0; i < 104; i++)
+            Go("Bonus_Target (" + i + ")", bonus, typeof(Rigidbody), typeof(Collider)).Tagged("bonus_target").At(i % 13 - 6, i / 13 * 0.6f, 5);
         Go("Bonus_Counter", bonus, typeof(Collider), typeof(Bonus_Counter)).At(0, -3, 5);
         Go("Fireworks", bonus, typeof(ParticleSystem), typeof(Particle_Control));
-        var bonusBtn = Button("Bonus_btn", canvas).gameObject;
+        var bonusBtn = Button("Bonus_btn", canvas).gameObject.Inactive();
         bonusBtn.AddComponent<AudioSource>();
         bonusBtn.AddComponent<Bonus_Scene>().Set("SAR", sar).Set("Bubble_gun", bubbleGun).SE = Clip("Bonus_SE");
         bonusBtn.GetComponent<Bonus_Scene>().slider = Slider("Slider", bonusBtn, 0, 1.2f, 0);
