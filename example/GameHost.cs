@@ -82,8 +82,8 @@ public static class GameHost
         Frames(1);
     }
 
-    /// <summary>The pointer enters the object, stays for the given time (OnMouseOver each frame) and leaves.</summary>
-    public static void Hover(string path, float seconds)
+    /// <summary>The pointer enters the object, stays for the given time (OnMouseOver each frame; moving right by drift pixels a frame) and leaves.</summary>
+    public static void Hover(string path, float seconds, float drift = 0)
     {
         var go = Find(path);
         if (!Reachable(go)) return;
@@ -94,6 +94,7 @@ public static class GameHost
         int frames = (int)Math.Ceiling(seconds / Time.FrameStep - 1e-4);
         for (int i = 0; i < frames && !Engine.QuitRequested; i++)
         {
+            Mouse(at.x + drift * i, at.y);
             if (go.GetComponent<Collider>() != null) Engine.SendMessage(go, "OnMouseOver");
             Engine.Frame();
         }
@@ -255,7 +256,7 @@ public static class GameHost
         {
             case "key": Key(a.Skip(1).Select(k => Enum.Parse<KeyCode>(k, true)).ToArray()); break;
             case "click": Click(a[1]); break;
-            case "hover": Hover(a[1], F(2)); break;
+            case "hover": Hover(a[1], F(2), a.Count > 3 ? F(3) : 0); break;
             case "mouse": Mouse(F(1), F(2)); Frames(1); break;
             case "wait": Wait(F(1)); break;
             case "select": Select(a[1], int.Parse(a[2])); break;
@@ -266,7 +267,7 @@ public static class GameHost
             case "collide": Collide(Find(a[1]), Find(a[2])); break;
             case "show": Console.WriteLine(Show(a[1])); break;
             case "quit": Engine.Quit(); return false;
-            default: Console.WriteLine("Commands: key K.., click PATH, hover PATH SECONDS, mouse X Y, wait SECONDS, select PATH N, slide PATH V, focus PATH, type TEXT, submit, collide PATH PATH, show PATH, quit"); break;
+            default: Console.WriteLine("Commands: key K.., click PATH, hover PATH SECONDS [DRIFT], mouse X Y, wait SECONDS, select PATH N, slide PATH V, focus PATH, type TEXT, submit, collide PATH PATH, show PATH, quit"); break;
         }
         return !Engine.QuitRequested;
     }

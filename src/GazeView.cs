@@ -332,7 +332,7 @@ public class GazeView : MonoBehaviour
     {
         yield return null;
         if (TitleManager.Shateki_mode == "Panel_Mode"
-            && (Num_Of_Panels.NOP != (int)Num_Of_Panels.Num_Panels.One || Num_Of_Panels.NOP != (int)Num_Of_Panels.Num_Panels.Six)
+            && (Num_Of_Panels.NOP != (int)Num_Of_Panels.Num_Panels.One && Num_Of_Panels.NOP != (int)Num_Of_Panels.Num_Panels.Six)
             && SceneManager.GetActiveScene().name != "GazeTestScene")
         {
             snapScreenShot.CaptureScreen(playDate + "_" + panelNum + "-0" + shateki_manege.Set_Counter.ToString());

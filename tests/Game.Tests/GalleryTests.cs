@@ -27,7 +27,7 @@ public class GalleryTests
     /// <summary>A dwelt shot that hits the target, which then falls through the checker.</summary>
     static void KnockDown(GameObject target)
     {
-        GameHost.Collide(RoundTests.Shoot(target), target);
+        GameHost.Collide(G.Shoot(target), target);
         GameHost.Collide(target, GameObject.Find("Checker"));
         GameHost.Wait(0.4f);
     }
@@ -57,7 +57,7 @@ public class GalleryTests
         Assert.Equal(1, shateki_manege.Ball_type);
         Assert.False(shateki_manege.Choose_Bullets);
         Assert.True(Target(1).GetComponent<Collider>().enabled);
-        var water = RoundTests.Shoot(Target(1));
+        var water = G.Shoot(Target(1));
         Assert.Equal("Water(Clone)", water.name);
         Assert.Equal(19, BUllet_Manage.Num_of_Bullet);
         GameHost.Collide(water, Target(1));
@@ -163,7 +163,7 @@ public class GalleryTests
         // In a picture round it lists the set's values.
         Play.Again(() =>
         {
-            RoundTests.ToRound("Num_4");
+            G.ToRound("Num_4");
             GameHost.Key(KeyCode.RightControl, KeyCode.RightShift, KeyCode.D);
             var text = GameHost.Get<TMP_Text>("Canvas/Debug_BackGround/Debug_Text").text;
             Assert.StartsWith("StaticVariableField.NextBool : False\n", text);

@@ -37,6 +37,40 @@ public static class G
         return true;
     }
 
+    /// <summary>The current player's picture file for a layout, written as the picture page saves it.</summary>
+    public static void Stages(string file, string header, params string[] rows)
+    {
+        System.IO.Directory.CreateDirectory("YOUR_RESOURCES/Settings/Guest");
+        System.IO.File.WriteAllText("YOUR_RESOURCES/Settings/Guest/Guest_" + file + ".inf", header + string.Join("@\n", rows));
+    }
+
+    /// <summary>Starts the program, chooses the layout and the external eye tracker (the pointer aims), and starts the picture round.</summary>
+    public static void ToRound(string layout, Action options = null)
+    {
+        StartAccepted();
+        GameHost.Frames(5);
+        GameHost.Key(KeyCode.O);
+        GameHost.Click(TitleScene.Options + "/Display_Tab");
+        GameHost.Click(TitleScene.Options + "/Display_Panel/CheckBox_External");
+        options?.Invoke();
+        GameHost.Click(TitleScene.Options + "/" + layout);
+        GameHost.Click("ImageSelectCanvas/Back_Option_Btn");
+        GameHost.Click(TitleScene.Options + "/Back_Btn");
+        GameHost.Hover("Canvas/Normal_Button", 3.1f);
+        Xunit.Assert.True(Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "second"));
+        GameHost.Frames(3);
+    }
+
+    /// <summary>Dwells on a panel until it fires and returns the projectile.</summary>
+    public static GameObject Shoot(GameObject target)
+    {
+        var before = UnityEngine.Object.FindObjectsOfType<Ballfire>().Length;
+        GameHost.Hover(target.name, Mouse_on_judge.eye_time + 0.1f);
+        var balls = UnityEngine.Object.FindObjectsOfType<Ballfire>();
+        Xunit.Assert.Equal(before + 1, balls.Length);
+        return balls.Last().gameObject;
+    }
+
     /// <summary>A blank picture file; a name ending in .jpg is written as JPEG, else PNG.</summary>
     public static void Picture(string path, int width, int height)
     {

@@ -13,56 +13,22 @@ public class RoundTests
     const string O = TitleScene.Options + "/";
     const string Header4 = "Stage,Question.,Fig.1,Fig.2,Fig.3,Fig.4,Answer.1,Answer.2,Answer.3,Answer.4@\n";
 
-    /// <summary>The current player's picture file for a layout, written as the picture page saves it.</summary>
-    public static void Stages(string file, string header, params string[] rows)
-    {
-        Directory.CreateDirectory("YOUR_RESOURCES/Settings/Guest");
-        File.WriteAllText("YOUR_RESOURCES/Settings/Guest/Guest_" + file + ".inf", header + string.Join("@\n", rows));
-    }
-
     /// <summary>Four pictures in four sets, with answers and questions for the first two.</summary>
     static void FourPanels()
     {
         G.Picture("YOUR_RESOURCES/4Panels/red.png", 40, 20);
         G.Picture("YOUR_RESOURCES/4Panels/blue.png", 20, 40);
         G.Picture("YOUR_RESOURCES/4Panels/green.jpg", 30, 30);
-        Stages("04Panels", Header4, "1,Which is red?,red.png,blue.png,green.jpg,blue.png,red.png,,,", "2,Which is blue?,green.jpg,blue.png,red.png,green.jpg,,blue.png,,",
+        G.Stages("04Panels", Header4, "1,Which is red?,red.png,blue.png,green.jpg,blue.png,red.png,,,", "2,Which is blue?,green.jpg,blue.png,red.png,green.jpg,,blue.png,,",
             "3,,red.png,red.png,red.png,red.png,,,,", "4,,red.png,red.png,red.png,red.png,,,,", "5,,red.png,red.png,red.png,red.png,,,,");
-    }
-
-    /// <summary>Starts the program, chooses the layout and the external eye tracker (the pointer aims), and starts the picture round.</summary>
-    public static void ToRound(string layout, Action options = null)
-    {
-        G.StartAccepted();
-        GameHost.Frames(5);
-        GameHost.Key(KeyCode.O);
-        GameHost.Click(O + "Display_Tab");
-        GameHost.Click(O + "Display_Panel/CheckBox_External");
-        options?.Invoke();
-        GameHost.Click(O + layout);
-        GameHost.Click("ImageSelectCanvas/Back_Option_Btn");
-        GameHost.Click(O + "Back_Btn");
-        GameHost.Hover("Canvas/Normal_Button", 3.1f);
-        Assert.True(G.Until(() => SceneManager.GetActiveScene().name == "second"));
-        GameHost.Frames(3);
     }
 
     static GameObject Panel(int i) => GameObject.Find($"Target_Panel ({i})");
 
-    /// <summary>Dwells on a panel until it fires and returns the projectile.</summary>
-    public static GameObject Shoot(GameObject target)
-    {
-        var before = UnityEngine.Object.FindObjectsOfType<Ballfire>().Length;
-        GameHost.Hover(target.name, Mouse_on_judge.eye_time + 0.1f);
-        var balls = UnityEngine.Object.FindObjectsOfType<Ballfire>();
-        Assert.Equal(before + 1, balls.Length);
-        return balls.Last().gameObject;
-    }
-
     /// <summary>A shot that hits, and the result shown to its end.</summary>
     static void Hit(GameObject target)
     {
-        GameHost.Collide(Shoot(target), target);
+        GameHost.Collide(G.Shoot(target), target);
         GameHost.Wait(2.2f);
     }
 
@@ -72,7 +38,7 @@ public class RoundTests
     public void J21_Panels_show_the_pictures_and_a_dwelt_shot_is_judged() => Play.Run(() =>
     {
         FourPanels();
-        ToRound("Num_4");
+        G.ToRound("Num_4");
         Assert.Equal(new[] { "red", "blue", "green", "blue" }, Enumerable.Range(0, 4).Select(i => GameHost.Get<Image>($"Target_Panel ({i})/Canvas/Mask/Image").sprite.name));
         Assert.Equal(30, GameHost.Get<Image>("Target_Panel (2)/Canvas/Mask/Image").sprite.texture.width);
         var question = GameHost.Get<TextMeshProUGUI>("Canvas/Question_Text");
@@ -84,7 +50,7 @@ public class RoundTests
         Assert.Equal(0f, GameHost.Get<Image>("Target_Panel (1)/Canvas/Seegauge").fillAmount);
 
         // The marked picture is right: its sound, the sign and the score.
-        var ball = Shoot(Panel(0));
+        var ball = G.Shoot(Panel(0));
         Assert.Equal("Normal(Clone)", ball.name);
         GameHost.Collide(ball, Panel(0));
         GameHost.Wait(0.6f);
@@ -97,7 +63,7 @@ public class RoundTests
         Assert.False(sign.enabled);
 
         // Another picture is wrong.
-        GameHost.Collide(Shoot(Panel(1)), Panel(1));
+        GameHost.Collide(G.Shoot(Panel(1)), Panel(1));
         GameHost.Wait(0.6f);
         Assert.Equal("Incorrect", sign.sprite.name);
         Assert.True(GameHost.Get<AudioSource>("Incorrect_SE").isPlaying);
@@ -128,7 +94,7 @@ public class RoundTests
     public void J22_Sets_drop_respawn_and_follow_one_another_to_the_last() => Play.Run(() =>
     {
         FourPanels();
-        ToRound("Num_4", () =>
+        G.ToRound("Num_4", () =>
         {
             GameHost.Click(O + "Display_Panel/RespawnBtn");
             GameHost.Slide(O + "Display_Panel/RespawnTime_Slider", 2f);
@@ -185,7 +151,7 @@ public class RoundTests
         // The fifteen-panel layout in assessment: the arrow drops all panels at once.
         Play.Again(() =>
         {
-            ToRound("Num_15", () => GameHost.Click(O + "Display_Panel/Assessment_Btn"));
+            G.ToRound("Num_15", () => GameHost.Click(O + "Display_Panel/Assessment_Btn"));
             Assert.Equal(15, Panels().Length);
             GameHost.Key(KeyCode.RightArrow);
             GameHost.Frames(2);
@@ -199,9 +165,9 @@ public class RoundTests
         G.Movie("YOUR_RESOURCES/4Panels/clip.mp4", 10);
         G.Movie("YOUR_RESOURCES/4Panels/empty.mp4", 0);
         G.Picture("YOUR_RESOURCES/4Panels/red.png", 20, 20);
-        Stages("04Panels", Header4, "1,,clip.mp4,red.png,empty.mp4,red.png,,,,", "2,,red.png,red.png,red.png,red.png,,,,",
+        G.Stages("04Panels", Header4, "1,,clip.mp4,red.png,empty.mp4,red.png,,,,", "2,,red.png,red.png,red.png,red.png,,,,",
             "3,,red.png,red.png,red.png,red.png,,,,", "4,,red.png,red.png,red.png,red.png,,,,", "5,,red.png,red.png,red.png,red.png,,,,");
-        ToRound("Num_4", () =>
+        G.ToRound("Num_4", () =>
         {
             GameHost.Click(O + "Display_Panel/PlaybackBtn");
             GameHost.Slide(O + "Display_Panel/Playback_Slider", 3f);
@@ -210,7 +176,7 @@ public class RoundTests
         Assert.True(G.Until(() => GameHost.Get<UnityEngine.Video.VideoPlayer>("Target_Panel (0)/Canvas/Mask/VideoImage").isPlaying));
 
         // The hit movie opens the theatre and plays for the replay length (3 s of its 10 s).
-        GameHost.Collide(Shoot(Panel(0)), Panel(0));
+        GameHost.Collide(G.Shoot(Panel(0)), Panel(0));
         Assert.True(shateki_manege.VideoPlayed);
         var theater = GameHost.Get<UnityEngine.Video.VideoPlayer>("TheaterCanvas/VideoTheater");
         Assert.EndsWith("/YOUR_RESOURCES/4Panels/clip.mp4", theater.url);
@@ -228,7 +194,7 @@ public class RoundTests
         Assert.False(GameHost.Get<Canvas>("ErrorDialog").enabled);
 
         // A movie that plays for no time at all brings up the error dialog.
-        GameHost.Collide(Shoot(Panel(2)), Panel(2));
+        GameHost.Collide(G.Shoot(Panel(2)), Panel(2));
         GameHost.Wait(1.2f);
         Assert.False(shateki_manege.VideoPlayed);
         Assert.True(GameHost.Get<Canvas>("ErrorDialog").enabled);
@@ -241,11 +207,11 @@ public class RoundTests
     {
         G.Picture("YOUR_RESOURCES/1Panels/tree.png", 40, 30);
         G.Picture("YOUR_RESOURCES/1Panels/sea.png", 30, 40);
-        Stages("01Panels", "Stage,Question.,Fig.1@\n", "1,,sea.png,", "2,,tree.png,", "3,,sea.png,", "4,,sea.png,", "5,,sea.png,");
+        G.Stages("01Panels", "Stage,Question.,Fig.1@\n", "1,,sea.png,", "2,,tree.png,", "3,,sea.png,", "4,,sea.png,", "5,,sea.png,");
         Environment.SetEnvironmentVariable("WEBCAM_DEVICES", "Front;Side");
         try
         {
-            ToRound("Num_1");
+            G.ToRound("Num_1");
             var panel = GameHost.Get<MeshRenderer>("Prefab_Panel_Ex");
             Assert.Equal("sea", panel.material.mainTexture.name);
             Assert.Equal("[1]:Front", GameHost.Get<Text>("WebCamCanvas/WebCam_Btn1/Text").text);
@@ -288,7 +254,7 @@ public class RoundTests
     [Fact]
     public void J27_A_round_is_left_by_dwell_click_or_key_keeping_the_shot() => Play.Run(() =>
     {
-        ToRound("Num_15", () =>
+        G.ToRound("Num_15", () =>
         {
             GameHost.Click(O + "General_Tab");
             GameHost.Click(O + "General_Panel/Sound_Pon_btn");
@@ -374,8 +340,8 @@ public class RoundTests
         Environment.SetEnvironmentVariable("VIBEMAN_PORT", vibration.Name);
         try
         {
-            ToRound("Num_4");
-            var ball = Shoot(Panel(0));
+            G.ToRound("Num_4");
+            var ball = G.Shoot(Panel(0));
             GameHost.Frames(1);
             Assert.Equal("9", vibration.Read());
             GameHost.Collide(ball, Panel(0));
@@ -401,8 +367,8 @@ public class RoundTests
         {
             Play.Again(() =>
             {
-                ToRound("Num_4");
-                GameHost.Collide(Shoot(Panel(0)), Panel(0));
+                G.ToRound("Num_4");
+                GameHost.Collide(G.Shoot(Panel(0)), Panel(0));
                 GameHost.Wait(0.6f);
                 Assert.Equal("Correct", GameHost.Get<Image>("Canvas/FalsehoodImage").sprite.name);
                 G.NoExceptions();
