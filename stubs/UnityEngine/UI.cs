@@ -124,7 +124,8 @@ namespace UnityEngine.UI
         void ICloneFixup.AfterClone(Dictionary<Object, Object> map) { onEndEdit = new SubmitEvent(); onValueChanged = new OnChangeEvent(); }
     }
 
-    public class Dropdown : Selectable, ICloneFixup
+    /// <summary>What Dropdown and TMP_Dropdown share: the options, the chosen one and its caption.</summary>
+    public abstract class DropdownBase<TCaption> : Selectable, ICloneFixup where TCaption : Component
     {
         public class OptionData
         {
@@ -139,7 +140,7 @@ namespace UnityEngine.UI
         int valueField;
         public List<OptionData> options { get; set; } = new List<OptionData>();
         public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
-        public Text captionText { get; set; }
+        public TCaption captionText { get; set; }
         public Image captionImage { get; set; }
 
         public int value
@@ -157,9 +158,11 @@ namespace UnityEngine.UI
         public void RefreshShownValue()
         {
             var o = options.Count == 0 ? null : options[Mathf.Clamp(valueField, 0, options.Count - 1)];
-            if (captionText != null) captionText.text = o?.text ?? "";
+            if (captionText != null) ShowCaption(o?.text ?? "");
             if (captionImage != null) captionImage.sprite = o?.image;
         }
+
+        protected abstract void ShowCaption(string text);
 
         public void ClearOptions() { options.Clear(); valueField = 0; RefreshShownValue(); }
         public void AddOptions(List<OptionData> list) { options.AddRange(list); RefreshShownValue(); }
@@ -170,6 +173,11 @@ namespace UnityEngine.UI
             options = options.ToList();
             onValueChanged = new DropdownEvent();
         }
+    }
+
+    public class Dropdown : DropdownBase<Text>
+    {
+        protected override void ShowCaption(string text) => captionText.text = text;
     }
 }
 
