@@ -124,12 +124,15 @@ public class GazeTests
         var shown = Enumerable.Range(0, 10).Select(_ => { GameHost.Frames(1); return icon.localPosition; }).ToList();
         Assert.True(shown.Distinct().Count() > 5);
         Assert.All(shown, p => Assert.Contains($"{p.x + 960},{p.y + 540}", recorded));
+        var trail = GameHost.Get<TrailRenderer>("GazeTrail_Object");
+        Assert.Equal(3f, trail.time);
 
         // Skip ends it: the results show, and this panel's screenshot is saved.
         GameHost.Click("EyeTrace_Canvas/Skip_Btn");
         GameHost.Frames(2);
         Assert.False(StaticVariableField.GazeTraceRunning);
         Assert.True(shateki_manege.HeatMapEnabled);
+        Assert.Equal(0f, trail.time);
         Assert.True(repeat.interactable);
         Assert.False(skip.interactable);
         Assert.True(File.Exists(Record + date + "_-01.png"));

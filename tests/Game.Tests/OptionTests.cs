@@ -101,6 +101,16 @@ public class OptionTests
         Assert.False(Engine.QuitRequested);
         GameHost.Wait(0.6f);
         Assert.True(Engine.QuitRequested);
+
+        // Escape quits even with the options open.
+        Play.Again(() =>
+        {
+            G.StartAccepted();
+            GameHost.Key(KeyCode.O);
+            GameHost.Key(KeyCode.Escape);
+            GameHost.Wait(0.6f);
+            Assert.True(Engine.QuitRequested);
+        });
     });
 
     [Fact]
