@@ -45,14 +45,13 @@ namespace UnityEngine.UI
         public ColorBlock colors { get; set; }
     }
 
-    public class Button : Selectable, ICloneFixup
+    public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-        void ICloneFixup.AfterClone(Dictionary<Object, Object> map) => onClick = new ButtonClickedEvent();
     }
 
-    public class Toggle : Selectable, ICloneFixup
+    public class Toggle : Selectable
     {
         public class ToggleEvent : UnityEvent<bool> { }
         bool isOnValue;
@@ -67,10 +66,9 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(value);
             }
         }
-        void ICloneFixup.AfterClone(Dictionary<Object, Object> map) => onValueChanged = new ToggleEvent();
     }
 
-    public class Slider : Selectable, ICloneFixup
+    public class Slider : Selectable
     {
         public class SliderEvent : UnityEvent<float> { }
         float valueField, min, max = 1f;
@@ -89,7 +87,6 @@ namespace UnityEngine.UI
             valueField = v;
             onValueChanged.Invoke(v);
         }
-        void ICloneFixup.AfterClone(Dictionary<Object, Object> map) => onValueChanged = new SliderEvent();
     }
 
     public class Scrollbar : Selectable
@@ -100,7 +97,8 @@ namespace UnityEngine.UI
 
     public class ScrollRect : Behaviour { }
 
-    public class InputField : Selectable, ICloneFixup
+    /// <summary>What InputField and TMP_InputField share: the text, its events and the focus.</summary>
+    public abstract class InputFieldBase : Selectable
     {
         public class SubmitEvent : UnityEvent<string> { }
         public class OnChangeEvent : UnityEvent<string> { }
@@ -116,12 +114,21 @@ namespace UnityEngine.UI
             {
                 if (textValue == (value ?? "")) return;
                 textValue = value ?? "";
-                var shown = transform.Find("Text")?.GetComponent<Text>();
-                if (shown != null) shown.text = textValue;
+                ShowText(textValue);
                 onValueChanged.Invoke(textValue);
             }
         }
-        void ICloneFixup.AfterClone(Dictionary<Object, Object> map) { onEndEdit = new SubmitEvent(); onValueChanged = new OnChangeEvent(); }
+
+        protected virtual void ShowText(string text) { }
+    }
+
+    public class InputField : InputFieldBase
+    {
+        protected override void ShowText(string text)
+        {
+            var shown = transform.Find("Text")?.GetComponent<Text>();
+            if (shown != null) shown.text = text;
+        }
     }
 
     /// <summary>What Dropdown and TMP_Dropdown share: the options, the chosen one and its caption.</summary>
@@ -168,11 +175,7 @@ namespace UnityEngine.UI
         public void AddOptions(List<OptionData> list) { options.AddRange(list); RefreshShownValue(); }
         public void AddOptions(List<string> list) { options.AddRange(list.Select(s => new OptionData(s))); RefreshShownValue(); }
 
-        void ICloneFixup.AfterClone(Dictionary<Object, Object> map)
-        {
-            options = options.ToList();
-            onValueChanged = new DropdownEvent();
-        }
+        void ICloneFixup.AfterClone(Dictionary<Object, Object> map) => options = options.ToList();
     }
 
     public class Dropdown : DropdownBase<Text>
