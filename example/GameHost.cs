@@ -70,7 +70,7 @@ public static class GameHost
 
     public static void Mouse(float x, float y) => Input.mousePosition = new Vector3(x, y, 0);
 
-    /// <summary>A pointer click: refused while a canvas above blocks it, else the widget reacts.</summary>
+    /// <summary>A pointer click: refused while a canvas above blocks it, else the widget reacts (a dropdown opens its list).</summary>
     public static void Click(string path)
     {
         var go = Find(path);
@@ -79,6 +79,8 @@ public static class GameHost
         var button = go.GetComponent<Button>();
         if (toggle != null && toggle.interactable && toggle.enabled) toggle.isOn = !toggle.isOn;
         if (button != null && button.interactable && button.enabled) button.onClick.Invoke();
+        go.GetComponent<Dropdown>()?.Show();
+        go.GetComponent<TMP_Dropdown>()?.Show();
         Frames(1);
     }
 

@@ -31,8 +31,13 @@ public static class Program
         GameHost.Start(Print);
         while (!Engine.QuitRequested)
         {
-            if (lines.TryTake(out var command, (int)(Time.FrameStep * 1000))) GameHost.Execute(command);
-            else GameHost.Frames(1);
+            if (!lines.TryTake(out var command, (int)(Time.FrameStep * 1000))) GameHost.Frames(1);
+            else
+            {
+                // A command that names no object (or is mistyped) is reported, and the next one follows.
+                try { GameHost.Execute(command); }
+                catch (Exception e) { Console.WriteLine(e.Message); }
+            }
         }
         return 0;
     }

@@ -201,7 +201,13 @@ public static class SecondScene
         launch.Bubblepre = Ball("Bubble", explosion); launch.Burner = Ball("Burner", explosion);
         launch.Muzzle_Flush = Asset(Go("Muzzle_Flush", null, typeof(ParticleSystem), typeof(Muzzle_Flush)));
         launch.Gunse = Clip("Gun_SE"); launch.ShotGunse = Clip("ShotGun_SE"); launch.PONse = Clip("PON_SE");
-        var bubbleGun = Go("Bubble_Gun", null, typeof(AudioSource));
+        // The bubble gun (shoot gun) fires bubbles the same way, from its own muzzle.
+        var bubbleGun = Go("Bubble_Gun", null, typeof(AudioSource), typeof(Balllaunch), typeof(Rotate_Gun)).At(0, 0.57f, -10.526f);
+        bubbleGun.GetComponent<Rotate_Gun>().AIM = aim.transform;
+        var bubbleLaunch = bubbleGun.GetComponent<Balllaunch>();
+        bubbleLaunch.Muzzle = Go("Muzzle", bubbleGun).At(0, 0.1f, 0.5f).transform;
+        bubbleLaunch.Bubblepre = launch.Bubblepre; bubbleLaunch.Muzzle_Flush = launch.Muzzle_Flush;
+        bubbleLaunch.Gunse = launch.Gunse; bubbleLaunch.ShotGunse = launch.ShotGunse; bubbleLaunch.PONse = launch.PONse;
 
         // Background of both layouts (Back_Ground_edit)
         var yatai = Go("Yatai"); var yataiImages = Go("Yatai_YOURIMAGES");
@@ -223,7 +229,7 @@ public static class SecondScene
         // Panels (Panel_Mode): prefabs per layout, the floor they land on, the single panel
         var floor = Asset(Go("Floor", null, typeof(Collider), typeof(Drop_Counter)).Tagged("floor"));
         floor.GetComponent<Drop_Counter>().Set("respawnSE", Sound("Respawn_SE"));
-        var panelEx = Go("Prefab_Panel_Ex", null, typeof(MeshRenderer), typeof(VideoPlayer), typeof(Cloth), typeof(Collider)).At(249.12f, 1f, 0).Inactive();
+        var panelEx = Go("Prefab_Panel_Ex", null, typeof(MeshRenderer), typeof(VideoPlayer), typeof(Cloth), typeof(Collider)).Tagged("Cloth").At(249.12f, 1f, 0).Inactive();
         createPanel.prefab_Panel = Panel("Target_Panel"); createPanel.Prefab_Panel_M = Panel("Target_Panel_M");
         createPanel.Prefab_Panel_L = Panel("Target_Panel_L"); createPanel.Prefab_Panel_LL = Panel("Target_Panel_LL");
         createPanel.Prefab_Panel_Ex = panelEx; createPanel.Floor = floor; createPanel.Roof = Go("Roof").Inactive();

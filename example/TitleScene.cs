@@ -19,7 +19,7 @@ public static class TitleScene
     public static void Build()
     {
         var mainCamera = Go("Main Camera", null, typeof(Camera)).Tagged("MainCamera").At(0, 1, -10);
-        var creditCamera = Go("Credit Camera", null, typeof(Camera), typeof(Animator)).Inactive();
+        var creditCamera = Go("Credit Camera", null, typeof(Camera), typeof(Animator)).Tagged("MainCamera").Inactive();
         Go("EventSystem", null, typeof(EventSystem));
         var selectSE = Sound("Select_SE");
         Go("Option_Manager", null, typeof(Option_Manager), typeof(Target_fpscontroller));
@@ -130,7 +130,6 @@ public static class TitleScene
         Go("Exe_Awake", null, typeof(exe_awake)).GetComponent<exe_awake>().Set("cursorImage", Picture("Cursor"));
 
         var pages = ImageSelect(selectSE);
-        SeeTime();
         Option(canvas, pages, audioBtn, muteBtn.gameObject, selectSE, titleBGM, previewBGM, mainCamera, creditCamera, creditCanvas,
             creditImage, explainImage, creditBack, shortcut);
     }
@@ -161,11 +160,16 @@ public static class TitleScene
     }
 
     /// <summary>Dwell time choices (See_time_Select).</summary>
-    static void SeeTime()
+    static void SeeTime(See_time_Select select)
     {
         var seeCanvas = Canvas("See_Time_Canvas", false, 1).gameObject;
         var txt = Ui("See_Time_txt", seeCanvas);
-        foreach (var t in new[] { "1.0", "1.2", "1.4", "1.6", "1.8", "2.0" }) Button("See_Time_" + t + "f", txt);
+        Button("See_Time_1.0f", txt, select.See_Time_1_0f);
+        Button("See_Time_1.2f", txt, select.See_Time_1_2f);
+        Button("See_Time_1.4f", txt, select.See_Time_1_4f);
+        Button("See_Time_1.6f", txt, select.See_Time_1_6f);
+        Button("See_Time_1.8f", txt, select.See_Time_1_8f);
+        Button("See_Time_2.0f", txt, select.See_Time_2_0f);
     }
 
     /// <summary>The picture and question pages for each layout (ImageSelectCanvas).</summary>
@@ -317,6 +321,7 @@ public static class TitleScene
         var seeSelect = see.AddComponent<See_time_Select>();
         seeSelect.See_Time_key = seeKey; seeSelect.SE = Clip("See_SE");
         see.GetComponent<Button>().onClick.AddListener(seeSelect.Press_See_time_btn);
+        SeeTime(seeSelect);
 
         // Shot sound and projectile, with the gun picture
         var gunNames = new[] { "Sound_Default_btn", "Sound_shootgun_btn", "Sound_Pon_btn", "None_btn" };
@@ -356,7 +361,7 @@ public static class TitleScene
         Tmp("Scene_Text", entryPrefab);
         TmpDropdown("Dropdown", entryPrefab);
         Engine.MakeAsset(entryPrefab);
-        general.AddComponent<Selected_BGM>().Set("sceneBGMEntry", new[] { "Title", "Shooting Gallery", "Your Images" })
+        var selectedBGM = general.AddComponent<Selected_BGM>().Set("sceneBGMEntry", new[] { "Title", "Shooting Gallery", "Your Images" })
             .Set("bgmDefaltClip", new[] { Clip("Title_BGM", 60f), Clip("Shooting_BGM", 60f), Clip("YourImages_BGM", 60f) })
             .Set("bgmDropdownObj", entryPrefab).Set("bgmDropdownObj_Parent", entryParent.transform)
             .Set("defaltbgm_audiosource", previewBGM).Set("titlebgm_audiosource", titleBGM)
@@ -436,6 +441,9 @@ public static class TitleScene
         var traceLines = Canvas("GazeLine_Canvas", true, 5);
         var colorDropdown = TmpDropdown("GazeTrace_Color_Dropdown", gaze);
         colorDropdown.gameObject.AddComponent<GazeTrace_Color_DropDown>().Set("dropdown", colorDropdown).Set("spriteImage", Art("Color_Item"));
+        var colorItem = colorDropdown.itemText.transform.parent.gameObject;
+        colorItem.AddComponent<GazeTraceDropdownITem>();
+        Image("Item Color", colorItem);
         var cover = Image("GazeTrace_Cover", gaze).gameObject;
         var traceBtn = OnOff<GazeTraceBtn>("GazeTrace_Btn", gaze, selectSE, out var traceScript);
         traceScript.Set("dropdown", colorDropdown).Set("coverImage_Obj", cover);
@@ -483,7 +491,7 @@ public static class TitleScene
             .Set("bgm_se_btn", muteBtn).Set("selectImage", selectImage);
         optionButton.Canvas = canvas; optionButton.Option_Canvas = option; optionButton.ImageSelectCanvas = imageSelect; optionButton.selectSE = selectSE;
         Button("Option_Btn", canvas, optionButton.Option_Btn);
-        Button("Back_Btn", back, optionButton.Back_Button);
+        Button("Back_Btn", back, optionButton.Back_Button).onClick.AddListener(selectedBGM.TestBGM_Stop);
         Button("Back_Option_Btn", imageSelect, optionButton.Back_Option_Btn);
         Button("Quit_Btn", back, optionButton.ClickedQuitBtn);
 

@@ -288,6 +288,7 @@ public class GazeView : MonoBehaviour
         countstop = 0;
         Eyepos_x = new List<float>();
         Eyepos_y = new List<float>();
+        GameTime = new List<float>();
         read_flag = false;
 
         // Two-digit panel count for file names; Six has no case here, so panelNum keeps its last

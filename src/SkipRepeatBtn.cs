@@ -3,6 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// 視線再生のSkipボタンとRepeatボタン。Skipボタンは押すと StaticVariableField.SkipEyeTrace を立てる。
+/// Repeatボタンは押すと再生が終わるまで押せなくなる。
 /// </summary>
 public class SkipRepeatBtn : MonoBehaviour
 {
@@ -22,6 +23,11 @@ public class SkipRepeatBtn : MonoBehaviour
         if (skipButton)
         {
             thisBtn.onClick.AddListener(() => StaticVariableField.SkipEyeTrace = true);
+        }
+        else
+        {
+            //Repeatボタンは押すと再生が終わるまで押せない
+            thisBtn.onClick.AddListener(DisEnabledBtn);
         }
 
         //再生が始まるまでは表示しない

@@ -133,10 +133,11 @@ namespace UnityEngine.Profiling
 {
     public static class Profiler
     {
+        // Live bytes are what is allocated and used; the memory held for them is never below them.
         public static long GetMonoUsedSizeLong() => GC.GetTotalMemory(false);
-        public static long GetMonoHeapSizeLong() => GC.GetGCMemoryInfo().HeapSizeBytes;
-        public static long GetTotalAllocatedMemoryLong() => GC.GetTotalAllocatedBytes();
-        public static long GetTotalReservedMemoryLong() => Environment.WorkingSet;
+        public static long GetMonoHeapSizeLong() => Math.Max(GC.GetGCMemoryInfo().TotalCommittedBytes, GetMonoUsedSizeLong());
+        public static long GetTotalAllocatedMemoryLong() => GC.GetTotalMemory(false);
+        public static long GetTotalReservedMemoryLong() => Math.Max(Environment.WorkingSet, GetMonoHeapSizeLong());
     }
 }
 

@@ -19,6 +19,6 @@ namespace TMPro
     public class TMP_Dropdown : DropdownBase<TMP_Text>
     {
         public TMP_Text itemText { get; set; }
-        protected override void ShowCaption(string text) => captionText.text = text;
+        protected override void ShowText(TMP_Text label, string text) => label.text = text;
     }
 }

@@ -149,6 +149,8 @@ namespace UnityEngine.UI
         public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
         public TCaption captionText { get; set; }
         public Image captionImage { get; set; }
+        /// <summary>The list's inactive template; its item is the object with a Toggle.</summary>
+        public RectTransform template { get; set; }
 
         public int value
         {
@@ -165,11 +167,34 @@ namespace UnityEngine.UI
         public void RefreshShownValue()
         {
             var o = options.Count == 0 ? null : options[Mathf.Clamp(valueField, 0, options.Count - 1)];
-            if (captionText != null) ShowCaption(o?.text ?? "");
+            if (captionText != null) ShowText(captionText, o?.text ?? "");
             if (captionImage != null) captionImage.sprite = o?.image;
         }
 
-        protected abstract void ShowCaption(string text);
+        /// <summary>Opens the list (a click on the dropdown): a copy of the template, "Dropdown List", with one
+        /// copy of its item per option, named "Item i: text". An open list is replaced.</summary>
+        public void Show()
+        {
+            if (template == null) return;
+            var open = template.parent.Find("Dropdown List");
+            if (open != null) Destroy(open.gameObject);
+            var list = Instantiate(template.gameObject);
+            list.name = "Dropdown List";
+            list.transform.SetParent(template.parent, false);
+            list.SetActive(true);
+            var item = list.GetComponentInChildren<Toggle>().gameObject;
+            for (int i = 0; i < options.Count; i++)
+            {
+                var copy = Instantiate(item);
+                copy.name = "Item " + i + ": " + options[i].text;
+                copy.transform.SetParent(item.transform.parent, false);
+                var label = copy.GetComponentInChildren<TCaption>();
+                if (label != null) ShowText(label, options[i].text);
+            }
+            item.SetActive(false);
+        }
+
+        protected abstract void ShowText(TCaption label, string text);
 
         public void ClearOptions() { options.Clear(); valueField = 0; RefreshShownValue(); }
         public void AddOptions(List<OptionData> list) { options.AddRange(list); RefreshShownValue(); }
@@ -180,7 +205,7 @@ namespace UnityEngine.UI
 
     public class Dropdown : DropdownBase<Text>
     {
-        protected override void ShowCaption(string text) => captionText.text = text;
+        protected override void ShowText(Text label, string text) => label.text = text;
     }
 }
 

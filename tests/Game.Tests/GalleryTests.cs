@@ -152,7 +152,7 @@ public class GalleryTests
     {
         ToGallery();
         GameHost.Frames(2);
-        Assert.Matches(@"^mono:\d+/\d+ kb\(\d+\.\d%\)\ntotal:\d+/\d+ kb\(\d+\.\d%\)\n$", GameHost.Get<Text>("Canvas/Memory_txt").text);
+        Assert.Matches(@"^mono:\d+/\d+ kb\((\d\d?|100)\.\d%\)\ntotal:\d+/\d+ kb\((\d\d?|100)\.\d%\)\n$", GameHost.Get<Text>("Canvas/Memory_txt").text);
         GameHost.Key(KeyCode.D);
         Assert.False(GameHost.Find("Canvas/Debug_BackGround").activeSelf);
         GameHost.Key(KeyCode.RightControl, KeyCode.RightShift, KeyCode.D);

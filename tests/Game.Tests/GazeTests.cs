@@ -140,6 +140,7 @@ public class GazeTests
 
         // Repeat plays it again, to its end.
         GameHost.Click("EyeTrace_Canvas/Repeat_Btn");
+        Assert.False(repeat.interactable);
         Assert.True(StaticVariableField.GazeTraceRunning);
         Assert.False(shateki_manege.HeatMapEnabled);
         Assert.True(G.Until(() => !StaticVariableField.GazeTraceRunning));
@@ -151,6 +152,12 @@ public class GazeTests
         Assert.Equal(2, shateki_manege.Set_Counter);
         Assert.Equal("tree", GameHost.Get<MeshRenderer>("Prefab_Panel_Ex").material.mainTexture.name);
         G.Until(() => Directory.GetFiles(Record, "*_SS_HM.png").Any(f => new FileInfo(f).Length > 0), 20);
+
+        // The longer second set logs its own times, rising from its start.
+        GameHost.Key(KeyCode.RightArrow);
+        Assert.True(G.Until(() => Directory.GetFiles(Record, "*_SS_HM.png").Count(f => new FileInfo(f).Length > 0) == 2, 20));
+        var times = File.ReadAllLines(Directory.GetFiles(Record, "*.csv").Max()).Skip(7).Select(l => float.Parse(l.Split(',')[0])).ToList();
+        Assert.True(times.Zip(times.Skip(1), (a, b) => b > a).All(x => x));
         G.NoExceptions();
     });
 }

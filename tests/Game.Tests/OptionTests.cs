@@ -45,6 +45,7 @@ public class OptionTests
         GameHost.Click("Canvas/Credit_Btn");
         Assert.True(GameHost.Find("CreditCanvas").activeSelf);
         Assert.False(GameHost.Find("Main Camera").activeSelf);
+        Assert.Equal("Credit Camera", Camera.main.name);
         GameHost.Key(KeyCode.T);
         Assert.False(GameHost.Find("CreditCanvas").activeSelf);
         Assert.True(GameHost.Find("Main Camera").activeSelf);
@@ -193,15 +194,19 @@ public class OptionTests
         GameHost.Key(KeyCode.LeftArrow);
         Assert.Equal(0.3f, Option_Manager.See_time, 4);
         Assert.Equal(0.3f, SaveGame.Load<float>("Setting_st"), 4);
+        // Its buttons choose a time and mark it.
+        GameHost.Click("See_Time_Canvas/See_Time_txt/See_Time_1.6f");
+        Assert.Equal(1.6f, Option_Manager.See_time, 4);
+        Assert.Equal(new Color(0.5f, 0.5f, 0.5f), GameHost.Get<Image>("See_Time_Canvas/See_Time_txt/See_Time_1.6f").color);
 
         // The round's gaze judge takes the dwell time, and the in-game arrows move it on.
         GameHost.Key(KeyCode.S);
         Assert.True(G.Until(() => SceneManager.GetActiveScene().name == "second"));
         GameHost.Frames(2);
-        Assert.Equal(0.3f, Mouse_on_judge.eye_time, 4);
+        Assert.Equal(1.6f, Mouse_on_judge.eye_time, 4);
         GameHost.Key(KeyCode.UpArrow);
-        Assert.Equal(0.4f, Mouse_on_judge.eye_time, 4);
-        Assert.Equal(0.4f, SaveGame.Load<float>("Setting_st"), 4);
+        Assert.Equal(1.7f, Mouse_on_judge.eye_time, 4);
+        Assert.Equal(1.7f, SaveGame.Load<float>("Setting_st"), 4);
     });
 
     [Fact]
@@ -218,7 +223,7 @@ public class OptionTests
             Assert.Equal(sprite, gun.sprite.name);
             Assert.Equal(se.ToString(), PlayerRow("Guest")[1]);
         }
-        GameHost.Click(General + "Sound_Pon_btn");
+        GameHost.Click(General + "Sound_shootgun_btn");
 
         Assert.True(LockOnSE_Btn.LockOnSE_play);
         GameHost.Click(General + "LockOnSE_Btn");
@@ -235,8 +240,8 @@ public class OptionTests
         Play.Again(() =>
         {
             G.StartAccepted();
-            Assert.Equal(2, Option_Manager.Gun_Se);
-            Assert.Equal(4, shateki_manege.Ball_type);
+            Assert.Equal(1, Option_Manager.Gun_Se);
+            Assert.Equal(3, shateki_manege.Ball_type);
             Assert.False(LockOnSE_Btn.LockOnSE_play);
             Assert.Equal(3, Option_Manager.Back_Ground_num);
             GameHost.Key(KeyCode.S);
@@ -245,6 +250,11 @@ public class OptionTests
             Assert.False(GameHost.Find("Yatai").activeSelf);
             Assert.Equal("Back_Gray", GameHost.Get<Image>("BackGround_Canvas/BackGround/Image").sprite.name);
             Assert.True(GameHost.Find("BackGround_Canvas/BackGround").activeSelf);
+            // The shoot gun takes the gun's place and fires bubbles where the gaze dwells.
+            Assert.False(GameHost.Find("SAR").activeSelf);
+            GameHost.Key(KeyCode.X);
+            Assert.True(G.Until(() => StaticVariableField.GazeEnabled_bool));
+            Assert.Equal("Bubble(Clone)", G.Shoot(GameObject.Find("Targets/Target (0)")).name);
         });
     });
 
@@ -300,6 +310,8 @@ public class OptionTests
         Assert.Equal("Beach", SaveGame.Load<string>("bgm_name_dataYour Images"));
         Assert.True(GameHost.Get<AudioSource>("Preview_BGM").isPlaying);
         GameHost.Click(O + "Back_Btn");
+        Assert.False(GameHost.Get<AudioSource>("Preview_BGM").isPlaying);
+        Assert.True(GameHost.Get<AudioSource>("Title_BGM").isPlaying);
 
         GameHost.Hover("Canvas/Normal_Button", 3.1f);
         GameHost.Frames(2);
@@ -481,6 +493,9 @@ public class OptionTests
         OpenTab("Gaze");
         GameHost.Click(Gaze + "GazeTrace_Btn");
         Assert.True(StaticVariableField.GazeTrace_Flag);
+        // Its list shows each colour's swatch.
+        GameHost.Click(Gaze + "GazeTrace_Color_Dropdown");
+        Assert.Equal(new Color(1, 1, 0), GameHost.Get<Image>(Gaze + "GazeTrace_Color_Dropdown/Dropdown List/Item 2: Yellow/Item Color").color);
         GameHost.Select(Gaze + "GazeTrace_Color_Dropdown", 4);
         Assert.Equal(new Color(0, 1, 0), StaticVariableField.GazeTrace_Color);
         GameHost.Click(Gaze + "GazeTrace_Time_Down");

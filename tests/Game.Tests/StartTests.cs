@@ -141,8 +141,12 @@ public class StartTests
 
         Assert.False(first.HasExited);
         lock (firstOut) Assert.DoesNotContain("同じアプリがすでに起動しています.", firstOut.ToString());
+        // A command that names no object is reported, and the next one follows.
+        first.StandardInput.WriteLine("show No_Such_Object");
+        Assert.True(SpinWait.SpinUntil(() => { lock (firstOut) return firstOut.ToString().Contains("No object at No_Such_Object"); }, 20000));
         first.StandardInput.WriteLine("quit");
         Assert.True(first.WaitForExit(20000));
+        Assert.Equal(0, first.ExitCode);
     });
 
     [Fact]
