@@ -171,8 +171,9 @@ public class Create_Panel : MonoBehaviour
         }
 
         // PanelCreate_One only sets the URL and raises movieStart. This block runs every frame
-        // until the player reports prepared, then sizes the panel once and clears the flag.
-        if (movieStart)
+        // until the player reports prepared, then sizes the panel once and clears the flag. While a
+        // camera shows (stock is not 10) it waits, and goes on once the camera is off.
+        if (movieStart && stock == 10)
         {
             if (!PanelVideoPlayer.enabled)
             {
@@ -198,7 +199,8 @@ public class Create_Panel : MonoBehaviour
                 // The panel starts at 3 by 1.6875. A landscape video grows to width 3 × w / h and,
                 // if that is over 3, is capped at 3 with the height shrunk to keep the aspect. For
                 // 1920×1080, 3 × 1920 / 1080 ≈ 5.33, so the result is 3 by 3 × 1080 / 1920 =
-                // 1.6875.
+                // 1.6875. A portrait or square video keeps the height 1.6875 and narrows the width
+                // to 1.6875 × w / h.
                 float horizontalRatio = 3;
                 float verticalRatio = 1.6875f;
 
@@ -211,9 +213,9 @@ public class Create_Panel : MonoBehaviour
                         horizontalRatio = 3;
                     }
                 }
-                else if (movieResolutionX < movieResolutionY)
+                else if (movieResolutionY != 0)
                 {
-                    horizontalRatio = (horizontalRatio * movieResolutionX) / movieResolutionY;
+                    horizontalRatio = (verticalRatio * movieResolutionX) / movieResolutionY;
                 }
 
                 Prefab_Panel_Ex.GetComponent<Transform>().localScale = new Vector3(horizontalRatio, 1, verticalRatio);
@@ -899,7 +901,9 @@ public class Create_Panel : MonoBehaviour
         Debug.Log("PanelCreateOne!::" + Path.GetExtension(UseImageSelectManager.UseImageURL_OnePanels[panelCounter_One]));
         Prefab_Panel_Ex.GetComponent<Renderer>().material.mainTexture = null;
         // All three camera buttons go back to their off colours because the panel now shows media,
-        // not a camera.
+        // not a camera; no camera is current, and a camera that has not started is not retried.
+        stock = 10;
+        StopCoroutine("WaitWebCamData");
         ResetWebCam();
         Debug.Log("panelCounter_One::" + panelCounter_One);
         Debug.Log("UseImageSelectManager.UseImageURL_OnePanels::" + UseImageSelectManager.UseImageURL_OnePanels.Count);
@@ -978,6 +982,7 @@ public class Create_Panel : MonoBehaviour
             Prefab_Panel_Ex.GetComponent<Cloth>().enabled = false;
             www = new WWW("file://" + UseImageSelectManager.UseImageURL_OnePanels[panelCounter_One]);
             texture = www.texture;
+            www.Dispose();
             Debug.Log("UseImageSelectManager.UseImageURL_OnePanels[panelCounter_One]:" +
                       UseImageSelectManager.UseImageURL_OnePanels[panelCounter_One]);
             Prefab_Panel_Ex.GetComponent<Renderer>().material.mainTexture = texture;
@@ -1245,8 +1250,10 @@ public class Create_Panel : MonoBehaviour
     /// </summary>
     private void WebCamOff()
     {
-        // 10 means no camera, so the next press of any camera button starts it again.
+        // 10 means no camera, so the next press of any camera button starts it again. A camera that
+        // has not started yet is not retried.
         stock = 10;
+        StopCoroutine("WaitWebCamData");
         ResetWebCam();
         if (mode == true)
         {
@@ -1318,9 +1325,9 @@ public class Create_Panel : MonoBehaviour
                     horizontalRatio = 3;
                 }
             }
-            else if (movieResolutionX < movieResolutionY)
+            else if (movieResolutionY != 0)
             {
-                horizontalRatio = (horizontalRatio * movieResolutionX) / movieResolutionY;
+                horizontalRatio = (verticalRatio * movieResolutionX) / movieResolutionY;
             }
 
             Prefab_Panel_Ex.GetComponent<Transform>().localScale = new Vector3(horizontalRatio, 1, verticalRatio);
@@ -1346,8 +1353,8 @@ public class Create_Panel : MonoBehaviour
 
     /// <summary>
     /// Every 0.5 seconds, checks whether the camera has started. If it has not, a new WebCamTexture
-    /// is created for the camera at stock and played again. This loops until a texture reports it
-    /// is playing.
+    /// is created for the camera at stock, put on the panel and played again. This loops until a
+    /// texture reports it is playing, or until the camera is turned off or the media changes.
     /// </summary>
     IEnumerator WaitWebCamData()
     {
@@ -1363,6 +1370,7 @@ public class Create_Panel : MonoBehaviour
             var Cameradevice = WebCamTexture.devices[stock];
             webCamTexture = new WebCamTexture(Cameradevice.name, webCamWidth, webCamHeight);
             Debug.Log("WebCamTexture : " + webCamTexture.name);
+            Prefab_Panel_Ex.GetComponent<Renderer>().material.mainTexture = webCamTexture;
             try
             {
                 webCamTexture.Play();

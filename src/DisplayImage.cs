@@ -178,11 +178,12 @@ public class DisplayImage : MonoBehaviour
                         // decide.
                         videoPlayer.Stop();
                     }else{
-                        // The WWW texture is read straight after the request is created, without
-                        // waiting for the download to finish, so the picture shown depends on
-                        // whether the load has already completed.
+                        // The WWW texture is read once the download has finished, and the request
+                        // is then released.
                         WWW w = new WWW(UseImageSelectManager.TwoPanelImages_Path[(shateki_manege.Set_Counter - 1) * Create_Panel.Panel_Max + i]);
+                        while (!w.isDone) { }
                         texture = w.texture;
+                        w.Dispose();
                         // A landscape or square texture keeps 0.02 as its x scale and shrinks y by
                         // the aspect ratio. For example, 1920x1080 gives a y scale of 0.02 * 1080
                         // / 1920 = 0.01125. A square texture takes this branch too and ends up at
@@ -279,7 +280,9 @@ public class DisplayImage : MonoBehaviour
                         videoPlayer1.url = UseImageSelectManager.ThreePanelImages_Path[(shateki_manege.Set_Counter - 1) * Create_Panel.Panel_Max + i];
                     }else{
                         WWW w1 = new WWW(UseImageSelectManager.ThreePanelImages_Path[(shateki_manege.Set_Counter - 1) * Create_Panel.Panel_Max + i]);
+                        while (!w1.isDone) { }
                         texture = w1.texture;
+                        w1.Dispose();
                         if (texture.width >= texture.height)
                         {
                             ratio = 0.02f * texture.height / texture.width;
@@ -370,7 +373,9 @@ public class DisplayImage : MonoBehaviour
                         videoPlayer2.url = UseImageSelectManager.FourPanelImages_Path[(shateki_manege.Set_Counter - 1) * Create_Panel.Panel_Max + i];
                     }else{
                         WWW w2 = new WWW(UseImageSelectManager.FourPanelImages_Path[(shateki_manege.Set_Counter - 1) * Create_Panel.Panel_Max + i]);
+                        while (!w2.isDone) { }
                         texture = w2.texture;
+                        w2.Dispose();
                         if (texture.width >= texture.height)
                         {
                             ratio = 0.02f * texture.height / texture.width;
@@ -461,7 +466,9 @@ public class DisplayImage : MonoBehaviour
                         videoPlayer3.url = UseImageSelectManager.NinePanelImages_Path[(shateki_manege.Set_Counter - 1) * Create_Panel.Panel_Max + i];
                     }else{
                         WWW w3 = new WWW(UseImageSelectManager.NinePanelImages_Path[(shateki_manege.Set_Counter - 1) * Create_Panel.Panel_Max + i]);
+                        while (!w3.isDone) { }
                         texture = w3.texture;
+                        w3.Dispose();
                         if (texture.width >= texture.height)
                         {
                             ratio = 0.02f * texture.height / texture.width;
@@ -554,7 +561,9 @@ public class DisplayImage : MonoBehaviour
                         videoPlayer4.url = UseImageSelectManager.FifteenPanelImages_Path[(shateki_manege.Set_Counter - 1) * Create_Panel.Panel_Max + i];
                     }else{
                         WWW w2 = new WWW(UseImageSelectManager.FifteenPanelImages_Path[(shateki_manege.Set_Counter - 1) * Create_Panel.Panel_Max + i]);
+                        while (!w2.isDone) { }
                         texture = w2.texture;
+                        w2.Dispose();
                         if (texture.width >= texture.height)
                         {
                             ratio = 0.02f * texture.height / texture.width;
@@ -584,19 +593,19 @@ public class DisplayImage : MonoBehaviour
 
     public void DestroyImage()
     {
-        // Destroy is deferred until the end of the frame. The list is not cleared, so a later
-        // RespawnImage adds to it and a second call here revisits objects that were already
-        // destroyed.
+        // Destroy is deferred until the end of the frame. The list is cleared, so a later
+        // RespawnImage starts it anew and a second call here destroys only the newer panels.
         for (int i = 0; i < images.Count; i++)
         {
             Destroy(images[i].gameObject);
         }
+        images.Clear();
     }
 
     //  文字オブジェクトの削除
     public void DestroyTextObj()
     {
-        // Like DestroyImage, this leaves textObj_list holding references to the destroyed labels.
+        // This leaves textObj_list holding references to the destroyed labels.
         foreach (GameObject obj in StaticVariableField.textObj_list)
         {
             Destroy(obj);

@@ -398,10 +398,17 @@ public class EyeTrace : MonoBehaviour
             }
         }
 
-        // Points are read one per frame, so at least one point must exist. An empty list, or fewer
-        // than two samples once 60% is taken, throws on the first index.
+        // Points are read one per frame. An empty list (fewer than two samples once 60% is taken)
+        // has no point to show, so the replay ends at once.
         while (true)
         {
+            if (eyePosX.Count == 0)
+            {
+                countTime = false;
+                StaticVariableField.GazeTraceRunning = false;
+                break;
+            }
+
             //シーン内に描画している視線オブジェクトをずらすことにより、視線を表示
             eyeIcon_Transform.localPosition = new Vector3(eyePosX[i], eyePosY[i], 0);
             //シーン内に描画している視線オブジェクトをずらすことにより、視線を表示

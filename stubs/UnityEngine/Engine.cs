@@ -280,6 +280,11 @@ namespace UnityEngine
             return c;
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner, string methodName)
+        {
+            foreach (var c in coroutines.Where(c => c.owner == owner && c.methodName == methodName)) c.done = true;
+        }
+
         static void StepCoroutines(bool endOfFrameStep)
         {
             foreach (var c in coroutines.ToList())
@@ -442,6 +447,7 @@ namespace UnityEngine
         internal readonly MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
+        internal string methodName;
         object waitFor;
         int frame;
         float resumeAt;

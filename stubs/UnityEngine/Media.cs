@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         readonly string path;
 
@@ -28,6 +28,7 @@ namespace UnityEngine
         public bool isDone => true;
         public string text => Encoding.UTF8.GetString(bytes);
         public override bool keepWaiting => false;
+        public void Dispose() { }
 
         /// <summary>The picture's real size; a missing or unreadable file gives the 8 by 8 stand-in.</summary>
         public Texture2D texture

@@ -193,8 +193,13 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName)
         {
             var m = Engine.FindMethod(GetType(), methodName, 0);
-            return m == null ? null : StartCoroutine((System.Collections.IEnumerator)m.Invoke(this, null));
+            var c = m == null ? null : StartCoroutine((System.Collections.IEnumerator)m.Invoke(this, null));
+            if (c != null) c.methodName = methodName;
+            return c;
         }
+
+        /// <summary>Stops this script's coroutines that were started by that name.</summary>
+        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, methodName);
     }
 
     public class Transform : Component

@@ -80,7 +80,7 @@ public static class G
     }
 
     /// <summary>A movie file with only its header: the movie header (length) and a track header (picture size).</summary>
-    public static void Movie(string path, int seconds)
+    public static void Movie(string path, int seconds, int width = 640, int height = 360)
     {
         static byte[] Box(string type, params byte[][] parts)
         {
@@ -90,7 +90,7 @@ public static class G
         }
         static byte[] Be(int v) => BitConverter.GetBytes(v).Reverse().ToArray();
         var mvhd = Box("mvhd", new byte[12], Be(1000), Be(seconds * 1000), new byte[80]);
-        var tkhd = Box("tkhd", new byte[76], Be(640 << 16), Be(360 << 16));
+        var tkhd = Box("tkhd", new byte[76], Be(width << 16), Be(height << 16));
         System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
         System.IO.File.WriteAllBytes(path, Box("ftyp", new byte[8]).Concat(Box("moov", mvhd, Box("trak", tkhd))).ToArray());
     }

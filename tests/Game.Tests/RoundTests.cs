@@ -207,7 +207,8 @@ public class RoundTests
     {
         G.Picture("YOUR_RESOURCES/1Panels/tree.png", 40, 30);
         G.Picture("YOUR_RESOURCES/1Panels/sea.png", 30, 40);
-        G.Stages("01Panels", "Stage,Question.,Fig.1@\n", "1,,sea.png,", "2,,tree.png,", "3,,sea.png,", "4,,sea.png,", "5,,sea.png,");
+        G.Movie("YOUR_RESOURCES/1Panels/tall.mp4", 10, 360, 640);
+        G.Stages("01Panels", "Stage,Question.,Fig.1@\n", "1,,sea.png,", "2,,tree.png,", "3,,tall.mp4,", "4,,sea.png,", "5,,sea.png,");
         Environment.SetEnvironmentVariable("WEBCAM_DEVICES", "Front;Side");
         try
         {
@@ -235,6 +236,37 @@ public class RoundTests
             Assert.False(Create_Panel.webCamTexture.isPlaying);
             GameHost.Key(KeyCode.Alpha3);
             Assert.Equal("sea", panel.material.mainTexture.name);
+
+            // Turned off at once, the camera stays off; one that has not started within half a
+            // second is started anew, and the new one shows.
+            GameHost.Key(KeyCode.Alpha1);
+            GameHost.Key(KeyCode.Alpha1);
+            GameHost.Wait(0.6f);
+            Assert.Equal("sea", panel.material.mainTexture.name);
+            GameHost.Key(KeyCode.Alpha1);
+            Create_Panel.webCamTexture.Stop();
+            GameHost.Wait(0.6f);
+            Assert.True(Create_Panel.webCamTexture.isPlaying);
+            Assert.Same(Create_Panel.webCamTexture, panel.material.mainTexture);
+
+            // The next picture (an empty replay ends at once) stops the camera; the same button starts it again.
+            void NextSet()
+            {
+                GameHost.Key(KeyCode.RightArrow);
+                Assert.True(G.Until(() => GameHost.Find("Canvas/Press_Arrow").activeSelf, 20));
+                GameHost.Key(KeyCode.RightArrow);
+                GameHost.Wait(3f);
+            }
+            NextSet();
+            Assert.Equal("tree", panel.material.mainTexture.name);
+            GameHost.Key(KeyCode.Alpha1);
+            Assert.True(Assert.IsType<WebCamTexture>(panel.material.mainTexture).isPlaying);
+
+            // A portrait movie keeps its shape.
+            NextSet();
+            Assert.True(G.Until(() => GameHost.Get<UnityEngine.Video.VideoPlayer>("Prefab_Panel_Ex").isPlaying));
+            GameHost.Frames(2);
+            Assert.Equal(new Vector3(1.6875f * 360 / 640, 1, 1.6875f), panel.transform.localScale);
             G.NoExceptions();
         }
         finally { Environment.SetEnvironmentVariable("WEBCAM_DEVICES", null); }
