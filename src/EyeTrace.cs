@@ -211,7 +211,7 @@ public class EyeTrace : MonoBehaviour
         //盾きゲームオブジェクトにResultSaveを張り付けているのでGameObject.Findのアクセスに.SnapScrennShotを足す
         snapScreenShot = GameObject.Find("Allmanege").GetComponent<SnapScreenShot>();
 
-        // Only NOP values 0 to 4 map to a file number; any other value leaves panelNum null in the
+        // Only NOP values 0 to 5 map to a file number; any other value leaves panelNum null in the
         // screenshot name.
         switch (Num_Of_Panels.NOP)
         {
@@ -229,6 +229,9 @@ public class EyeTrace : MonoBehaviour
                 break;
             case 4:
                 panelNum = "02"; //02
+                break;
+            case 5:
+                panelNum = "01"; //01
                 break;
             default:
                 break;

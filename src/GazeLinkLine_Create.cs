@@ -125,11 +125,11 @@ public class GazeLinkLine_Create : MonoBehaviour
             //視線誘導オブジェクトはstart時としか破棄できないのでここでやっている
             foreach (var pairs in gazeLinkLineObj_Dic)
             {
-                // The destroyed objects stay in their lists, and the dictionary is not cleared
-                // here.
                 foreach (var item in pairs.Value)
                     Destroy(obj: item);
             }
+            // The destroyed objects' lists go with them.
+            gazeLinkLineObj_Dic.Clear();
         }
 
         //視線誘導のオンオフを切り替えるトグルの値の変更に対応するメソッド
@@ -261,6 +261,7 @@ public class GazeLinkLine_Create : MonoBehaviour
                     foreach (var item in pairs.Value)
                         Destroy(obj: item);
                 }
+                gazeLinkLineObj_Dic.Clear();
             }
         }
     }

@@ -291,8 +291,7 @@ public class GazeView : MonoBehaviour
         GameTime = new List<float>();
         read_flag = false;
 
-        // Two-digit panel count for file names; Six has no case here, so panelNum keeps its last
-        // value.
+        // Two-digit panel count for file names.
         switch (Num_Of_Panels.NOP)
         {
             case (int)Num_Of_Panels.Num_Panels.One:
@@ -309,6 +308,9 @@ public class GazeView : MonoBehaviour
                 break;
             case (int)Num_Of_Panels.Num_Panels.Five:
                 panelNum = "02";
+                break;
+            case (int)Num_Of_Panels.Num_Panels.Six:
+                panelNum = "01";
                 break;
         }
         if (TitleManager.Shateki_mode == "Panel_Mode" && Num_Of_Panels.NOP != (int)Num_Of_Panels.Num_Panels.One)
@@ -435,29 +437,34 @@ public class GazeView : MonoBehaviour
                 image_canvas.GetComponent<UnityEngine.UI.Image>().sprite = image_sprite;
                 line_canvas.GetComponent<UnityEngine.UI.Image>().sprite = line_sprite;
 
-                Status_Background.SetActive(true);
-
-                string lang = Localize.langage == Langage.English ?
-                            Localize.Key_English : Localize.Key_Japanese;
-                string userName_key = Localize._localizeData[Keyword_User][lang];
-                string date_key = Localize._localizeData[Keyword_Date][lang];
-                string totalDistance_key = Localize._localizeData[Keyword_Distance][lang];
-
-                propaty_userName_Obj.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = userName_key;
-                propaty_userName_Obj.transform.GetChild(1).GetComponent<TextMeshProUGUI>().text = LoadSaveData.PlayerName_str;
-
-                propaty_Date_Obj.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = date_key;
-                propaty_Date_Obj.transform.GetChild(1).GetComponent<TextMeshProUGUI>().text = playDate_Display;
-
-                // Sum of straight-line steps, each cut to whole pixels before adding; e.g. (0,0)
-                // to (3,4) adds 5. Fewer than two samples give 0.
-                int TotalDistance = 0;
-                for (int i = 0; i < Eyepos_x.Count - 1; i++)
+                // GazeTestScene has no status panel (Awake skips its lookups), so it is filled in only
+                // in the other scenes.
+                if (SceneManager.GetActiveScene().name != "GazeTestScene")
                 {
-                    TotalDistance += (int)Mathf.Sqrt(Mathf.Pow((Eyepos_x[i + 1] - Eyepos_x[i]), 2) + Mathf.Pow((Eyepos_y[i + 1] - Eyepos_y[i]), 2));
+                    Status_Background.SetActive(true);
+
+                    string lang = Localize.langage == Langage.English ?
+                                Localize.Key_English : Localize.Key_Japanese;
+                    string userName_key = Localize._localizeData[Keyword_User][lang];
+                    string date_key = Localize._localizeData[Keyword_Date][lang];
+                    string totalDistance_key = Localize._localizeData[Keyword_Distance][lang];
+
+                    propaty_userName_Obj.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = userName_key;
+                    propaty_userName_Obj.transform.GetChild(1).GetComponent<TextMeshProUGUI>().text = LoadSaveData.PlayerName_str;
+
+                    propaty_Date_Obj.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = date_key;
+                    propaty_Date_Obj.transform.GetChild(1).GetComponent<TextMeshProUGUI>().text = playDate_Display;
+
+                    // Sum of straight-line steps, each cut to whole pixels before adding; e.g. (0,0)
+                    // to (3,4) adds 5. Fewer than two samples give 0.
+                    int TotalDistance = 0;
+                    for (int i = 0; i < Eyepos_x.Count - 1; i++)
+                    {
+                        TotalDistance += (int)Mathf.Sqrt(Mathf.Pow((Eyepos_x[i + 1] - Eyepos_x[i]), 2) + Mathf.Pow((Eyepos_y[i + 1] - Eyepos_y[i]), 2));
+                    }
+                    propaty_Distance_Obj.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = totalDistance_key;
+                    propaty_Distance_Obj.transform.GetChild(1).GetComponent<TextMeshProUGUI>().text = TotalDistance.ToString() + " px";
                 }
-                propaty_Distance_Obj.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = totalDistance_key;
-                propaty_Distance_Obj.transform.GetChild(1).GetComponent<TextMeshProUGUI>().text = TotalDistance.ToString() + " px";
 
                 shateki_manege.debug_time_2 = Time.time;
                 heatmap_flag = 0;
@@ -708,8 +715,8 @@ public class GazeView : MonoBehaviour
         // resolution and datacount are set in CreateHeatMap, which is called just before this.
         sw.WriteLine(resolution[0].ToString() + "," + resolution[1].ToString() + "," + datacount.ToString());
         sw.WriteLine("#GameTime[s],Gaze_X[px],Gaze_Y[px]");
-        // Writes countend - 1 rows, one fewer than the samples taken.
-        for (int j = 0; j < countend - 1; j++)
+        // Writes countend rows, one for each sample taken.
+        for (int j = 0; j < countend; j++)
         {
             sw.Write(GameTime[j].ToString("f3"));
             sw.Write(",");

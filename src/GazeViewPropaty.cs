@@ -30,13 +30,16 @@ public class GazeViewPropaty : MonoBehaviour
     {
         // Requires a Gaze_Display to exist, since both the click handlers and ChangeEnable use it.
         gaze_Display = FindObjectOfType<Gaze_Display>();
+        // The slider is set to the saved state before its listener is added.
         if(Convert.ToBoolean(SettingRepository.Load(SettingRepository.GeneralSetting.GazeView)))
         {
+            Enable_Swich.value = 1;
             backGround.color = Color.green;
             enable_Text.text = "ON";
         }
         else
         {
+            Enable_Swich.value = 0;
             backGround.color = Color.red;
             enable_Text.text = "OFF";
         }

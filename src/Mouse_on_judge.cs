@@ -178,7 +178,8 @@ public class Mouse_on_judge : MonoBehaviour
 
     /// <summary>
     /// Leaving the target starts the fill over from zero, so eye_time must be spent in one
-    /// continuous hover.
+    /// continuous hover. The gaze samples start over too, so the step from leaving to coming back
+    /// is not counted in the gaze distance.
     /// </summary>
     void OnMouseExit()
     {
@@ -191,6 +192,8 @@ public class Mouse_on_judge : MonoBehaviour
             Child_see_gage.enabled = false;
             this.SetSight.ResetPos();
         }
+        this.gazeX.Clear();
+        this.gazeY.Clear();
     }
 
     /// <summary>
@@ -225,8 +228,7 @@ public class Mouse_on_judge : MonoBehaviour
         this.gazeX.Add(Input.mousePosition.x);
         this.gazeY.Add(Input.mousePosition.y);
 
-        // The samples are never cleared on exit, so the step between leaving and re-entering the
-        // target is also counted.
+        // The samples are cleared on exit, so only steps within one hover are counted.
         if(this.gazeX.Count >= 2)
         {
             StaticVariableField.GazeDistance_flo_arr2[this.PanelNum_int] += Mathf.Sqrt(Mathf.Pow(this.gazeX[this.gazeX.Count-1] - this.gazeX[this.gazeX.Count-2], 2) + Mathf.Pow(this.gazeY[this.gazeY.Count-1] - this.gazeY[this.gazeY.Count-2], 2));

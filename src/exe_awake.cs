@@ -68,6 +68,12 @@ public class exe_awake : MonoBehaviour
     public static float Eyes_X;
     public static float Eyes_Y;
 
+    /// <summary>
+    /// Screen.height as read on the main thread, for the helper's output handler, which runs on
+    /// another thread.
+    /// </summary>
+    static int screenHeight;
+
     public Canvas option_Canvas;
 
     private void ChangedActiveScene(Scene current, Scene next)
@@ -124,11 +130,10 @@ public class exe_awake : MonoBehaviour
 
     void Awake()
     {
+        screenHeight = Screen.height;
         if (SceneManager.GetActiveScene().name == "TitleScene"){
             option_Canvas = GameObject.Find("Option_Canvas").GetComponent<Canvas>();
         }
-
-		SceneManager.sceneLoaded += this.OnSceneloaded;
 
 		GetUnityWindowHandle();
 		
@@ -148,6 +153,7 @@ public class exe_awake : MonoBehaviour
             
                 DontDestroyOnLoad(this.gameObject);
 
+                SceneManager.sceneLoaded += this.OnSceneloaded;
                 SceneManager.activeSceneChanged += ChangedActiveScene;
             }
             else
@@ -191,6 +197,14 @@ public class exe_awake : MonoBehaviour
 
     void Update()
     {
+        screenHeight = Screen.height;
+        // Before any active-scene change the button lists are not made yet, so the instance that
+        // stays looks up the first scene's buttons here.
+        if (eye_button == null && exe_Awake == gameObject)
+        {
+            SerchEyeMoTButtonImage();
+        }
+
         if (SceneManager.GetActiveScene().name == "TitleScene")
         {
             // While the title scene's option canvas is showing, the X key is ignored.
@@ -451,7 +465,7 @@ public class exe_awake : MonoBehaviour
             eyeX = (int)float.Parse(x);
             // Screen y grows downward but Unity's grows upward. With Screen.height 1080, y 200
             // becomes 880.
-            eyeY = Screen.height-(int)float.Parse(y);      //Unityだけ座標の基準がちがうので画面座標を良い感じに調整してます、
+            eyeY = screenHeight-(int)float.Parse(y);      //Unityだけ座標の基準がちがうので画面座標を良い感じに調整してます、
         }
 
         public Vector2 EyeToV2()

@@ -18,9 +18,10 @@ public class GazeTests
         return bitmap.GetPixel(x, y);
     }
 
-    /// <summary>Turns the gaze on with the X key (the helper answers) and looks along a path.</summary>
+    /// <summary>Turns the gaze on with the X key once the helper has started (it answers) and looks along a path.</summary>
     static void LookAlongPath()
     {
+        Assert.True(G.Until(() => G.Count("No!") == 2));
         GameHost.Key(KeyCode.X);
         Assert.True(G.Until(() => StaticVariableField.GazeEnabled_bool));
         for (int i = 0; i < 30; i++)
@@ -51,6 +52,10 @@ public class GazeTests
         GameHost.Hover("Target_Panel (1)", 0.5f, 4);
         Assert.Equal(0.5f, StaticVariableField.DwellTime_flo_arr2[1], 1);
         Assert.InRange(StaticVariableField.GazeDistance_flo_arr2[1], 50f, 64f);
+        // Two dwells on the third panel count only the steps within each.
+        GameHost.Hover("Target_Panel (2)", 0.3f, 4);
+        GameHost.Hover("Target_Panel (2)", 0.3f, 4);
+        Assert.Equal(64f, StaticVariableField.GazeDistance_flo_arr2[2], 1);
 
         // The arrow ends the set: the panels drop and the results come.
         GameHost.Key(KeyCode.RightArrow);
@@ -69,7 +74,7 @@ public class GazeTests
         var count = int.Parse(lines[5].Split(',')[2]);
         Assert.StartsWith("1920,1080,", lines[5]);
         var samples = lines.Skip(7).Select(l => l.Split(',')).ToList();
-        Assert.Equal(count - 1, samples.Count);
+        Assert.Equal(count, samples.Count);
         Assert.Contains(samples, s => s[1] == "400" && s[2] == "300");
         Assert.Contains(samples, s => s[1] == "980" && s[2] == "590");
         Assert.True(samples.Zip(samples.Skip(1), (a, b) => float.Parse(b[0]) > float.Parse(a[0])).All(x => x));
@@ -135,7 +140,7 @@ public class GazeTests
         Assert.Equal(0f, trail.time);
         Assert.True(repeat.interactable);
         Assert.False(skip.interactable);
-        Assert.True(File.Exists(Record + date + "_-01.png"));
+        Assert.True(File.Exists(Record + date + "_01-01.png"));
         Assert.True(File.Exists(Record + date + ".png"));
 
         // Repeat plays it again, to its end.
@@ -144,9 +149,10 @@ public class GazeTests
         Assert.True(StaticVariableField.GazeTraceRunning);
         Assert.False(shateki_manege.HeatMapEnabled);
         Assert.True(G.Until(() => !StaticVariableField.GazeTraceRunning));
-        Assert.Single(Directory.GetFiles(Record, date + "_-0*.png"));
+        Assert.Single(Directory.GetFiles(Record, date + "_01-0*.png"));
 
-        // The arrow goes on to the next picture.
+        // The arrow goes on to the next picture (a second later, so the set has its own file names).
+        System.Threading.Thread.Sleep(1000);
         GameHost.Key(KeyCode.RightArrow);
         GameHost.Wait(3f);
         Assert.Equal(2, shateki_manege.Set_Counter);
