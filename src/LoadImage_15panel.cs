@@ -136,6 +136,7 @@ public class LoadImage_15panel : MonoBehaviour
 
                     www = new WWW(path);
                     texture = www.texture;
+                    www.Dispose();
                     // Lower- and upper-case spellings are listed separately because the switch
                     // compares case-sensitively. A video gets the shared icon instead of its
                     // decoded texture.
@@ -186,15 +187,13 @@ public class LoadImage_15panel : MonoBehaviour
                         string file_path = (fileList[i]).FullName;
                         UseImageSelectManager.Add_Thumbnail("15",fileName[i].Split('.')[0]);
                         string thumnail_path = Get_Thumnail(file_path);
-                        // Dictionary.Add throws if the key already exists, so two files giving the
-                        // same key stop the rest of the scan.
                         thumnail_image.Add(Path.GetFileName(fileName[i]), thumnail_path);
                     }else
                     {
                         // For example, "cat.v2.png" gives the key "cat". Both "cat.png" and
-                        // "cat.jpg" give "cat" and collide on Add.
+                        // "cat.jpg" give "cat", and the later one is kept.
                         string[] file_Name = fileName[i].Split('.');
-                        thumnail_image.Add(file_Name[0], path);
+                        thumnail_image[file_Name[0]] = path;
                     }
 
                 }

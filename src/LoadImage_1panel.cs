@@ -100,6 +100,7 @@ public class LoadImage_1panel : MonoBehaviour
                     fileName.Add(Path.GetFileName(path).Replace(",", ""));
                     www = new WWW(path);
                     texture = www.texture;
+                    www.Dispose();
 
                     // The extension match is exact, so only all-lower or all-upper video
                     // extensions get the icon; any other casing keeps the texture returned by the
@@ -154,7 +155,7 @@ public class LoadImage_1panel : MonoBehaviour
                     else
                     {
                         string[] _fileName = fileName[i].Split('.');
-                        thumnail_image.Add(_fileName[0], path);
+                        thumnail_image[_fileName[0]] = path;
                     }
                 }
             }

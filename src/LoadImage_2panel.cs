@@ -99,6 +99,7 @@ public class LoadImage_2panel : MonoBehaviour
                     fileName.Add(Path.GetFileName(path).Replace(",", ""));
                     www = new WWW(path);
                     texture = www.texture;
+                    www.Dispose();
 
                     string extentionName = Path.GetExtension(fileList[k].FullName);
                     // The match is case-sensitive, so only all-lowercase or all-uppercase video
@@ -131,14 +132,14 @@ public class LoadImage_2panel : MonoBehaviour
                         UseImageSelectManager.Add_Thumbnail("2",fileName[k].Split('.')[0]);
                         string thumnail_path=Get_Thumnail(video_path);
                         // Video entries are keyed by the full file name, but picture entries below
-                        // are keyed by the part before the first dot. Dictionary.Add throws if two
-                        // files produce the same key, for example "a.png" and "a.jpg".
+                        // are keyed by the part before the first dot. When two pictures give the
+                        // same key, for example "a.png" and "a.jpg", the later one is kept.
                         thumnail_image.Add(Path.GetFileName(fileName[k]), thumnail_path);
                     }
                     else
                     {
                         string[] name=fileName[k].Split('.');
-                        thumnail_image.Add(name[0],path);
+                        thumnail_image[name[0]]=path;
                     }
                 }
             }
@@ -202,6 +203,7 @@ public class LoadImage_2panel : MonoBehaviour
             dropDownChildren.Clear();
             toggleChildren.Clear();
             InputFieldChildren.Clear();
+            inputTextChildren.Clear();
 
             foreach (Transform child in Dropdown_Parent.GetComponentsInChildren<Transform>())
             {
@@ -219,6 +221,10 @@ public class LoadImage_2panel : MonoBehaviour
                 else if (child.GetComponent<TMP_InputField>()!=null)
                 {
                     InputFieldChildren.Add(child.GetComponent<TMP_InputField>());
+                }
+                else if (child.GetComponent<Text>()!=null)
+                {
+                    inputTextChildren.Add(child.GetComponent<Text>());
                 }
             }
         }

@@ -102,6 +102,7 @@ public class LoadImage_3panel : MonoBehaviour
                     fileName.Add(Path.GetFileName(path).Replace(",",""));
                     www = new WWW(path);
                     texture = www.texture;
+                    www.Dispose();
 
                     // Only an all-lower or all-upper video extension switches to the icon. A
                     // mixed-case name such as ".Mp4" keeps whatever texture WWW returned for it.
@@ -152,8 +153,8 @@ public class LoadImage_3panel : MonoBehaviour
                     {
                         // Video thumbnails are keyed by the file name with its extension, such as
                         // "clip.mp4". Images are keyed by the text before the first dot, so
-                        // "a.b.png" is stored as "a". Two files sharing a key make Dictionary.Add
-                        // throw.
+                        // "a.b.png" is stored as "a". Of two pictures sharing a key the later one
+                        // is kept.
                         string a = fileList[i].FullName;
                         UseImageSelectManager.Add_Thumbnail("3", fileName[i].Split('.')[0]);
                         string path = Get_Thumnail(a);
@@ -163,7 +164,7 @@ public class LoadImage_3panel : MonoBehaviour
                     else
                     {
                         string[] temp = fileName[i].Split('.');
-                        thumnail_image.Add(temp[0], path);
+                        thumnail_image[temp[0]] = path;
                     }
                
                 }

@@ -127,6 +127,7 @@ public class LoadImage_4panel : MonoBehaviour
                     fileName.Add(Path.GetFileName(path).Replace(",", ""));
                     www = new WWW(path);
                     texture = www.texture;
+                    www.Dispose();
 
                     // Only all-lower or all-upper extensions are recognised as video here. A
                     // mixed-case name such as ".Mp4" falls through and is treated as an image.
@@ -149,9 +150,8 @@ public class LoadImage_4panel : MonoBehaviour
                     // Videos are keyed by the full file name including the extension, and their
                     // thumbnail is a sibling image with the same base name, or the clip's own path
                     // if none exists. Pictures are keyed by the text before the first dot, for
-                    // example "cat.v2.png" gives the key "cat". Dictionary.Add throws on a
-                    // duplicate key, so two pictures that differ only after the first dot stop the
-                    // scan.
+                    // example "cat.v2.png" gives the key "cat". Of two pictures that differ only
+                    // after the first dot the later one is kept.
                     if (texture == VideoIcon)
                     {
                         UseImageSelectManager.Add_Thumbnail("4", fileName[i].Split('.')[0]);
@@ -162,7 +162,7 @@ public class LoadImage_4panel : MonoBehaviour
                     {
                         string[] n = fileName[i].Split('.');
                         Debug.Log(n[0] + "," + path);
-                        thumnail_image.Add(n[0], path);
+                        thumnail_image[n[0]] = path;
                     }
                     
                 }

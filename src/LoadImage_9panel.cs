@@ -143,6 +143,7 @@ public class LoadImage_9panel : MonoBehaviour
                     fileName.Add(Path.GetFileName(path).Replace(",", ""));
                     www = new WWW(path);
                     texture = www.texture;
+                    www.Dispose();
                     // The extension is matched exactly against all-lower or all-upper forms only.
                     // A mixed-case extension such as ".Mp4" takes the default branch and keeps the
                     // texture loaded from the file.

@@ -506,9 +506,9 @@ public class MakeSCVForUseImage : MonoBehaviour
     }
 
     /// <summary>
-    /// Makes sure the layout's .inf file exists and loads it into the lists. CreateFile runs with
-    /// no existence check, so on every call the file is overwritten with a default file before it
-    /// is read back.
+    /// Makes sure the layout's .inf file exists and loads it into the lists. A default file is
+    /// written only when none exists, so saved settings are kept. The reader is closed before
+    /// Get_Questions, which may write the file back.
     /// </summary>
     public void WakeUpMakingCSV(PanelNumber mode, List<string> imageName)
     {
@@ -522,66 +522,90 @@ public class MakeSCVForUseImage : MonoBehaviour
                 break;
             case PanelNumber.Panel01:
                 string setPath_1 = path + "/Settings/" + UseImageSelectManager.PlayerName + "/" + UseImageSelectManager.PlayerName + "_01Panels.inf";
-                CreateFile(setPath_1, PanelNumber.Panel01);
+                if (!File.Exists(setPath_1))
+                {
+                    CreateFile(setPath_1, PanelNumber.Panel01);
+                }
 
                 using (StreamReader reader = new StreamReader(setPath_1))
                 {
                     string str = reader.ReadToEnd();
+                    reader.Close();
                     Question[] questions = Get_Questions(str, PanelNumber.Panel01);
                     Set_1PanelData(questions);
                 }
                 break;
             case PanelNumber.Panel02:
                 string setPath_2 = path + "/Settings/" + UseImageSelectManager.PlayerName + "/" + UseImageSelectManager.PlayerName + "_02Panels.inf";
-                CreateFile(setPath_2, PanelNumber.Panel02);
+                if (!File.Exists(setPath_2))
+                {
+                    CreateFile(setPath_2, PanelNumber.Panel02);
+                }
 
                 using (StreamReader reader = new StreamReader(setPath_2))
                 {
                     string str = reader.ReadToEnd();
+                    reader.Close();
                     Question[] questions = Get_Questions(str, PanelNumber.Panel02);
                     Set_2PanelData(questions);
                 }
                 break;
             case PanelNumber.Panel03:
                 string setPath_3 = path + "/Settings/" + UseImageSelectManager.PlayerName + "/" + UseImageSelectManager.PlayerName + "_03Panels.inf";
-                CreateFile(setPath_3, PanelNumber.Panel03);
+                if (!File.Exists(setPath_3))
+                {
+                    CreateFile(setPath_3, PanelNumber.Panel03);
+                }
 
                 using (StreamReader reader = new StreamReader(setPath_3))
                 {
                     string str = reader.ReadToEnd();
+                    reader.Close();
                     Question[] questions = Get_Questions(str, PanelNumber.Panel03);
                     Set_3PanelData(questions);
                 }
                 break;
             case PanelNumber.Panel04:
                 string setPath_4 = path + "/Settings/" + UseImageSelectManager.PlayerName + "/" + UseImageSelectManager.PlayerName + "_04Panels.inf";
-                CreateFile(setPath_4, PanelNumber.Panel04);
+                if (!File.Exists(setPath_4))
+                {
+                    CreateFile(setPath_4, PanelNumber.Panel04);
+                }
 
                 using (StreamReader reader = new StreamReader(setPath_4))
                 {
                     string str = reader.ReadToEnd();
+                    reader.Close();
                     Question[] questions = Get_Questions(str, PanelNumber.Panel04);
                     Set_4PanelData(questions);
                 }
                 break;
             case PanelNumber.Panel09:
                 string setPath_9 = path + "/Settings/" + UseImageSelectManager.PlayerName + "/" + UseImageSelectManager.PlayerName + "_09Panels.inf";
-                CreateFile(setPath_9, PanelNumber.Panel09);
+                if (!File.Exists(setPath_9))
+                {
+                    CreateFile(setPath_9, PanelNumber.Panel09);
+                }
 
                 using (StreamReader reader = new StreamReader(setPath_9))
                 {
                     string str = reader.ReadToEnd();
+                    reader.Close();
                     Question[] questions = Get_Questions(str, PanelNumber.Panel09);
                     Set_9PanelData(questions);
                 }
                 break;
             case PanelNumber.Panel15:
                 string setPath_15 = path + "/Settings/" + UseImageSelectManager.PlayerName + "/" + UseImageSelectManager.PlayerName + "_15Panels.inf";
-                CreateFile(setPath_15, PanelNumber.Panel15);
+                if (!File.Exists(setPath_15))
+                {
+                    CreateFile(setPath_15, PanelNumber.Panel15);
+                }
 
                 using (StreamReader reader = new StreamReader(setPath_15))
                 {
                     string str = reader.ReadToEnd();
+                    reader.Close();
                     Question[] questions = Get_Questions(str, PanelNumber.Panel15);
                     Set_15PanelData(questions);
                 }
@@ -591,7 +615,8 @@ public class MakeSCVForUseImage : MonoBehaviour
 
     /// <summary>
     /// Reloads one layout from disk and refreshes its image component. A default file is written
-    /// only when none exists, so saved settings are kept.
+    /// only when none exists, so saved settings are kept. The reader is closed before
+    /// Get_Questions, which may write the file back.
     /// </summary>
     private void LoadInf(PanelNumber mode)
     {
@@ -626,6 +651,7 @@ public class MakeSCVForUseImage : MonoBehaviour
                 using (StreamReader reader = new StreamReader(setPath_3, utf8Enc))
                 {
                     string str3 = reader.ReadToEnd();
+                    reader.Close();
                     Question[] question3s = Get_Questions(str3, PanelNumber.Panel03);
                     Set_3PanelData(question3s);
                 }
@@ -641,6 +667,7 @@ public class MakeSCVForUseImage : MonoBehaviour
                 using (StreamReader reader = new StreamReader(setPath_4))
                 {
                     string str4 = reader.ReadToEnd();
+                    reader.Close();
                     Question[] question4s = Get_Questions(str4, PanelNumber.Panel04);
                     Set_4PanelData(question4s);
                 }
@@ -656,6 +683,7 @@ public class MakeSCVForUseImage : MonoBehaviour
                 using (StreamReader reader = new StreamReader(setPath_9))
                 {
                     string str5 = reader.ReadToEnd();
+                    reader.Close();
                     Question[] question5s = Get_Questions(str5, PanelNumber.Panel09);
                     Set_9PanelData(question5s);
                 }
@@ -671,6 +699,7 @@ public class MakeSCVForUseImage : MonoBehaviour
                 using (StreamReader reader = new StreamReader(setPath_15))
                 {
                     string str6 = reader.ReadToEnd();
+                    reader.Close();
                     Question[] questions = Get_Questions(str6, PanelNumber.Panel15);
                     Set_15PanelData(questions);
                 }
@@ -689,6 +718,7 @@ public class MakeSCVForUseImage : MonoBehaviour
                 using (StreamReader reader = new StreamReader(setPath_1, utf8Enc))
                 {
                     string str1 = reader.ReadToEnd();
+                    reader.Close();
                     Question[] question1s = Get_Questions(str1, PanelNumber.Panel01);
                     Set_1PanelData(question1s);
                 }
@@ -1079,8 +1109,8 @@ public class MakeSCVForUseImage : MonoBehaviour
     /// <summary>
     /// A record ends with "@" only when its stage number differs from maxstage_count, so the
     /// records must be in stage order with the last one equal to maxstage_count; otherwise an extra
-    /// "@" or a missing one changes how the file splits. The question text is written as it is,
-    /// without escaping.
+    /// "@" or a missing one changes how the file splits. Commas and "@" are left out of the
+    /// question text, as they are from file names, so that it stays one field.
     /// </summary>
     private void WriteFile(string makepath, string hedder, int maxstage_count, Question[] questions)
     {
@@ -1089,7 +1119,7 @@ public class MakeSCVForUseImage : MonoBehaviour
             writer.WriteLine(hedder);
             for (int i = 0; i < questions.Length; i++)
             {
-                writer.Write(string.Format("{0},{1}", questions[i].Stage_Number, questions[i].Question_Text));
+                writer.Write(string.Format("{0},{1}", questions[i].Stage_Number, questions[i].Question_Text.Replace(",", "").Replace("@", "")));
 
                 foreach (string file in questions[i].ImageFilePath)
                 {

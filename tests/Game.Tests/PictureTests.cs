@@ -11,6 +11,7 @@ public class PictureTests
 {
     const string Page4 = TitleScene.Pages + "/4PanelCanvas/";
     const string Page2 = TitleScene.Pages + "/2PanelCanvas/";
+    const string Page3 = TitleScene.Pages + "/3PanelCanvas/";
 
     static string[] Record(string player, string layout, int stage)
         => File.ReadAllText($"YOUR_RESOURCES/Settings/{player}/{player}_{layout}.inf").Split('@')[stage].Trim().Split(',');
@@ -32,6 +33,8 @@ public class PictureTests
         File.WriteAllBytes("YOUR_RESOURCES/4Panels/clip.mp4", new byte[16]);
         G.Picture("YOUR_RESOURCES/2Panels/cat.png", 20, 20);
         G.Picture("YOUR_RESOURCES/2Panels/dog.png", 20, 20);
+        G.Picture("YOUR_RESOURCES/3Panels/one.png", 20, 20);
+        G.Picture("YOUR_RESOURCES/3Panels/two.png", 20, 20);
         G.StartAccepted();
         GameHost.Frames(5);
         foreach (var n in new[] { 1, 2, 3, 4, 9, 15 }) Assert.True(Directory.Exists($"YOUR_RESOURCES/{n}Panels"));
@@ -41,7 +44,7 @@ public class PictureTests
         var first = Pick(Page4, 1, 1);
         Assert.Equal(new[] { "apple.png", "bird.jpg", "clip.mp4", "clip.png" }, first.options.Select(o => o.text));
         Assert.Equal(64, first.options[1].image.texture.width);
-        Assert.Equal(new[] { "NoImage" }, Pick(TitleScene.Pages + "/3PanelCanvas/", 5, 3).options.Select(o => o.text));
+        Assert.Equal(new[] { "NoImage" }, Pick(TitleScene.Pages + "/9PanelCanvas/", 5, 3).options.Select(o => o.text));
         Assert.EndsWith("clip.png", UseImageSelectManager.Get_Thumbnail_Path("4", "clip.mp4"));
 
         // A pick and its answer mark are written to the player's file and handed to the round.
@@ -61,6 +64,15 @@ public class PictureTests
         Assert.Equal(new[] { other, "" }, Record("Guest", "04Panels", 3).Where((_, i) => i == 2 || i == 6));
         Assert.Equal(other, Pick(Page4, 3, 1).captionText.text);
         Assert.False(GameHost.Get<Toggle>(Page4 + "Dropdown_Parent/Stage3/Toggle1").isOn);
+        // The same on the 3-panel page.
+        GameHost.Click("ImageSelectCanvas/Back_Option_Btn");
+        GameHost.Click(TitleScene.Options + "/Num_3");
+        GameHost.Click(Page3 + "Dropdown_Parent/Stage1/Toggle1");
+        var pick = Pick(Page3, 1, 1).options[1 - Pick(Page3, 1, 1).value].text;
+        GameHost.Select(Page3 + "Dropdown_Parent/Stage1/Dropdown1", 1 - Pick(Page3, 1, 1).value);
+        Assert.Equal(pick, Record("Guest", "03Panels", 1)[2]);
+        GameHost.Click("ImageSelectCanvas/Back_Option_Btn");
+        GameHost.Click(TitleScene.Options + "/Num_4");
 
         // Load reads the file back into the page and into what the round reads.
         var file = "YOUR_RESOURCES/Settings/Guest/Guest_04Panels.inf";
@@ -122,6 +134,10 @@ public class PictureTests
         Assert.Equal("Which is red?", Record("Guest", "04Panels", 2)[1]);
         Assert.Equal("", Record("Guest", "04Panels", 1)[1]);
         Assert.Equal("Which is red?", UseImageSelectManager.Question_FourPanels[1]);
+        // A comma or "@" in a question would split the record: they are left out.
+        Ask(Page4 + "Dropdown_Parent/Stage3/Question3", "Red, or @blue?");
+        Assert.Equal(new[] { "3", "Red or blue?" }, Record("Guest", "04Panels", 3).Take(2));
+        Assert.Equal(10, Record("Guest", "04Panels", 3).Length);
         GameHost.Click("ImageSelectCanvas/Back_Option_Btn");
         GameHost.Click(TitleScene.Options + "/Num_1");
         Ask(TitleScene.Pages + "/1PanelBackGround/Dropdown_Parent/Stage5/Question5", "Find the bird");
@@ -157,8 +173,17 @@ public class PictureTests
         var header = "Stage,Question.,Fig.1,Fig.2,Fig.3,Fig.4,Fig.5,Fig.6,Fig.7,Fig.8,Fig.9,Answer.1, Answer.2, Answer.3, Answer.4, Answer.5,Answer.6, Answer.7, Answer.8, Answer.9 @\n";
         var rows = Enumerable.Range(1, 5).Select(i => $"{i},Q{i},gone.png,star.png,star.png,star.png,star.png,star.png,star.png,star.png,star.png,,,,,,,,,");
         File.WriteAllText("YOUR_RESOURCES/Settings/Guest/Guest_09Panels.inf", header + string.Join("@\n", rows));
+        foreach (var n in new[] { 1, 2, 3, 4, 15 })
+        {
+            G.Picture($"YOUR_RESOURCES/{n}Panels/sun.png", 10, 10);
+            G.Picture($"YOUR_RESOURCES/{n}Panels/sun.jpg", 10, 10);
+        }
         G.StartAccepted();
         GameHost.Frames(5);
+
+        // Two pictures with one name before the dot are both listed on every page.
+        foreach (var page in new[] { "1PanelBackGround/Dropdown_Parent", "2PanelCanvas/Dropdown_Parent", "3PanelCanvas/Dropdown_Parent", "4PanelCanvas/Dropdown_Parent", "15PanelCanvas/Dropdown_Parent" })
+            Assert.Equal(new[] { "sun.jpg", "sun.png" }, GameHost.Get<Dropdown>($"{TitleScene.Pages}/{page}/Stage1/Dropdown1").options.Select(o => o.text).OrderBy(t => t));
 
         // A picture that is no longer in the folder gives way to the folder's first, on disk too.
         Assert.Equal(new[] { "star.png", "star.png" }, Record("Guest", "09Panels", 3).Skip(2).Take(2));
