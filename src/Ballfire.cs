@@ -135,7 +135,7 @@ public class Ballfire : MonoBehaviour
             foreach (ContactPoint contact in coll.contacts)     //　パーティクルエフェクト生成
             {
                 effect_pos = contact.point;
-                Instantiate(Explosion_Effect, effect_pos, new Quaternion(0, 0, 0, 0));
+                Instantiate(Explosion_Effect, effect_pos, Quaternion.identity);
                 GetComponent<AudioSource>().PlayOneShot(Explosion_SE);
             }
         }

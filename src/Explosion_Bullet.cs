@@ -70,6 +70,7 @@ public class Explosion_Bullet : MonoBehaviour,IPointerEnterHandler,IPointerExitH
                 Normal_Button.SetActive(false);
                 sound = false;
                 on_judge = false;
+                sub_timer = 0;
                 shateki_manege.Choose_Bullets = false;
                 Choose_bullets.gameObject.SetActive(false);
                 // Bonus state 1 moves on to 3 when this bullet type is chosen.

@@ -215,9 +215,9 @@ public class LoadSaveData : MonoBehaviour
         sw.Write(",");
         sw.Write(Option_Manager.Gun_Se.ToString());
         sw.Write(",");
-        // N1 formats with one decimal and the current culture, and Load reads it back with
-        // float.Parse under the same culture.
-        sw.Write(Option_Manager.See_time.ToString("N1"));
+        // The times are written with a decimal point whatever the culture, as Load reads them, so
+        // a decimal comma cannot split the row.
+        sw.Write(Option_Manager.See_time.ToString("N1", System.Globalization.CultureInfo.InvariantCulture));
         sw.Write(",");
         sw.Write(BGMBtn.BGMPlay.ToString());
         sw.Write(",");
@@ -232,7 +232,7 @@ public class LoadSaveData : MonoBehaviour
         sw.Write(",");
         sw.Write(StaticVariableField.RespawnEnabled);
         sw.Write(",");
-        sw.WriteLine(StaticVariableField.RespawnTime_flo);
+        sw.WriteLine(StaticVariableField.RespawnTime_flo.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
         sw.Flush();
         sw.Close();
@@ -263,7 +263,7 @@ public class LoadSaveData : MonoBehaviour
                     FindObjectOfType<Back_Ground_Color_Drop>().LoadData(int.Parse(stArray[0]));
                     // Column 1 indexes guns_btn_arr, so it must be smaller than the array length.
                     guns_btn_arr[int.Parse(stArray[1])].GetComponent<Gun_SE_Select>().LoadData(int.Parse(stArray[1]));
-                    dwellTime_slider.GetComponent<Dwell_Time_Slider>().LoadData(float.Parse(stArray[2]));
+                    dwellTime_slider.GetComponent<Dwell_Time_Slider>().LoadData(float.Parse(stArray[2], System.Globalization.CultureInfo.InvariantCulture));
 
                     if (bool.Parse(stArray[3]))
                     {
@@ -355,7 +355,7 @@ public class LoadSaveData : MonoBehaviour
                             StaticVariableField.StatusEnabled = bool.Parse(stArray[6]);
                             StaticVariableField.IconEnabled = bool.Parse(stArray[7]);
                             StaticVariableField.RespawnEnabled = bool.Parse(stArray[8]);
-                            StaticVariableField.RespawnTime_flo = float.Parse(stArray[9]);
+                            StaticVariableField.RespawnTime_flo = float.Parse(stArray[9], System.Globalization.CultureInfo.InvariantCulture);
                             statusBtn.GetComponent<UIStatusBtn>().LoadData_StatusBtn();
                             iconBtn.GetComponent<UIStatusBtn>().LoadData_IconBtn();
                             respawnBtn.GetComponent<RespawnBtn>().LoadData_RespawnBtn();

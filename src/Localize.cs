@@ -206,7 +206,7 @@ public class Localize : MonoBehaviour
                         adopt = true;
                         // The marker line itself is replaced by the line after it, so the marker
                         // never reaches the output.
-                        line = streamReader.ReadLine();
+                        line = streamReader.ReadLine().Replace("\\n","\n");
                     }
                     else
                     {

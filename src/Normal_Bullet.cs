@@ -65,6 +65,7 @@ public class Normal_Bullet : MonoBehaviour,
                 Choose_Bullets.SetActive(false);
                 sound = false;
                 on_judge = false;
+                sub_timer = 0;
                 shateki_manege.Choose_Bullets = false;
                 // Bonus state 1 moves to 3 after the choice is made, and any other state is left
                 // as it is.

@@ -47,6 +47,9 @@ IPointerExitHandler
             {
                 this.shoot_down.gameObject.SetActive(false);
                 this.gameObject.SetActive(false);
+                // The dwell starts over the next time the button is shown.
+                this.timer = 0f;
+                this.on_judge_OK_btn = false;
                 shateki_manege.Bonus_Manege = 3;
             }
         }

@@ -20,8 +20,7 @@ public class RespawnObjectManager : MonoBehaviour
     private bool startRespawn_bool; //リスポーン開始のbool
 
     /// <summary>
-    /// time is never reset after a fade, so a second StartRespawnAnimation continues from the
-    /// finished alpha instead of fading again.
+    /// StartRespawnAnimation sets time and alpha back to 0 too, so every start fades in again.
     /// </summary>
     void Start()
     {
@@ -46,6 +45,8 @@ public class RespawnObjectManager : MonoBehaviour
     {
         //アニメーション開始bool
         this.startRespawn_bool = true;
+        this.time = 0;
+        alfa = 0;
 
         //マテリアルを取得
         this.thisMaterial = GetComponent<Renderer>().material;
@@ -55,8 +56,8 @@ public class RespawnObjectManager : MonoBehaviour
 
         //α値を360°透視ハブ用に変化(0f固定)
         thisImage.color = new Color(thisImage.color.r, thisImage.color.g, thisImage.color.b, this.alfa);
-        // alfa is 0 here on the first start, so all three targets begin fully transparent before
-        // Update fades them in.
+        // alfa is 0 here, so all three targets begin fully transparent before Update fades them
+        // in.
         thisRawImage.color = new Color(thisRawImage.color.r, thisRawImage.color.g, thisRawImage.color.b, this.alfa);
 
         Debug.Log("Start Respawn.");

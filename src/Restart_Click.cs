@@ -61,6 +61,8 @@ public class Restart_Click : MonoBehaviour,
 
             Option_Manager.Ball_type = remember_ball_type;
             shateki_manege.Ball_type = remember_ball_type;
+            // The dwell ends here, so the load is asked for once.
+            start_flg = false;
         }
     }
 

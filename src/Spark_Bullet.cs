@@ -76,6 +76,7 @@ public class Spark_Bullet : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
 
                 sound = false;
                 on_judge = false;
+                sub_timer = 0;
                 shateki_manege.Choose_Bullets = false;
                 Choose_Bullets.gameObject.SetActive(false);
 

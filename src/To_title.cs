@@ -43,6 +43,8 @@ public class To_title : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
         {
             this.GetComponent<AudioSource>().PlayOneShot(se);
             SceneManager.LoadScene("TitleScene");
+            // The dwell ends here, so the load is asked for once.
+            start_flg = false;
         }
     }
 

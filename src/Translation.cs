@@ -52,8 +52,8 @@ public class Translation : MonoBehaviour
         {
             Debug.Log(gameObject.name);
         }
-        // When FontTrans is off, the label keeps its own font.
-        if (FontTrans)
+        // When FontTrans is off, or there is no label, the label keeps its own font.
+        else if (FontTrans)
         {
             textMesh.font = fontAsset;
         }

@@ -52,7 +52,8 @@ public class VersionChecker : MonoBehaviour
             for (int i = 0; i < newver.Length; i++)
             {
                 int newnum = int.Parse(newver[i]);
-                int usenum = int.Parse(usever[i]);
+                // A part the installed version lacks counts as 0, so 1.2.3.1 is newer than 1.2.3.
+                int usenum = i < usever.Length ? int.Parse(usever[i]) : 0;
                 // The first differing part decides: installed 1.2.9 against remote 1.3.0 shows the
                 // reminder at the second part; equal parts move on to the next.
                 if (newnum > usenum)

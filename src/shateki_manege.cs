@@ -400,6 +400,12 @@ public class shateki_manege : MonoBehaviour
             }
         }
 
+        // Looked up before the mode checks below, which can end Start early.
+        if (SceneManager.GetActiveScene().name == "TitleScene")
+        {
+            EditorCanvas = GameObject.Find("Option_Canvas").GetComponent<Canvas>(); //編集画面内のCanvasコンポーネントを格納
+        }
+
         if (TitleManager.Shateki_mode == "Default")
         {
             //ターゲットの総数
@@ -427,10 +433,6 @@ public class shateki_manege : MonoBehaviour
                 time_slider_obj.SetActive(false); //time_sliderを非アクティブに
                 return;
             }
-        }
-        if (SceneManager.GetActiveScene().name == "TitleScene")
-        {
-            EditorCanvas = GameObject.Find("Option_Canvas").GetComponent<Canvas>(); //編集画面内のCanvasコンポーネントを格納
         }
     }
     // Update is called once per frame

@@ -62,9 +62,16 @@ public class GalleryTests
         Assert.Equal(19, BUllet_Manage.Num_of_Bullet);
         GameHost.Collide(water, Target(1));
         GameHost.Collide(Target(1), GameObject.Find("Checker"));
+        // Shown again, the menu takes a new dwell, even from a pointer that is there at once.
+        GameHost.Hover("Canvas/Bullet_Change_Button", 1f);
+        Assert.True(shateki_manege.Choose_Bullets);
+        GameHost.Hover("Canvas/Choose_Bullets/Spark_Button", 0.1f);
+        Assert.True(shateki_manege.Choose_Bullets);
+        GameHost.Hover("Canvas/Choose_Bullets/Spark_Button", 1.3f);
+        Assert.False(shateki_manege.Choose_Bullets);
 
         // The clock runs down from 120 s; its bar turns yellow below 85 s and red below 30 s.
-        GameHost.Wait(40f);
+        GameHost.Wait(37.6f);
         Assert.InRange(clock.value, 75f, 80f);
         Assert.Equal(new Color(255, 255, 0), bar.color);
         for (int i = 2; i < 15; i++) KnockDown(Target(i));

@@ -148,6 +148,23 @@ public class OptionTests
         Assert.Equal(5.5f, StaticVariableField.RespawnTime_flo);
         GameHost.Select(O + "Player_Dropdown", 2);
 
+        // Saved where the culture writes a decimal comma, the row keeps its columns and reads back.
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        var comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        System.Globalization.CultureInfo.CurrentCulture = comma;
+        try
+        {
+            GameHost.Click(General + "DwellTime_Up");
+            var row = PlayerRow("02_URASHIMATARO");
+            Assert.Equal(new[] { "1.2", "5.5" }, new[] { row[2], row[9] });
+            Assert.Equal(10, row.Length);
+            GameHost.Select(O + "Player_Dropdown", 0);
+            GameHost.Select(O + "Player_Dropdown", 2);
+            Assert.Equal(1.2f, Option_Manager.See_time, 3);
+        }
+        finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+
         Play.Again(() =>
         {
             G.StartAccepted();
