@@ -68,8 +68,10 @@ public class PictureTests
         GameHost.Click("ImageSelectCanvas/Back_Option_Btn");
         GameHost.Click(TitleScene.Options + "/Num_3");
         GameHost.Click(Page3 + "Dropdown_Parent/Stage1/Toggle1");
-        var pick = Pick(Page3, 1, 1).options[1 - Pick(Page3, 1, 1).value].text;
-        GameHost.Select(Page3 + "Dropdown_Parent/Stage1/Dropdown1", 1 - Pick(Page3, 1, 1).value);
+        var three = Pick(Page3, 1, 1);
+        int next = 1 - three.value;
+        var pick = three.options[next].text;
+        GameHost.Select(Page3 + "Dropdown_Parent/Stage1/Dropdown1", next);
         Assert.Equal(pick, Record("Guest", "03Panels", 1)[2]);
         GameHost.Click("ImageSelectCanvas/Back_Option_Btn");
         GameHost.Click(TitleScene.Options + "/Num_4");
